@@ -3,11 +3,8 @@ using System.Data.Linq.Mapping;
 using System.ComponentModel;
 using System.Diagnostics;
 using DbLinq.Sqlite;
-using FP;
-using DbLinq.Linq;
 using System.Data.Common;
 using DbLinq.Data.Linq;
-using DbLinq.Factory;
 
 namespace FiskCtx
 {

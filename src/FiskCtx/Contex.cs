@@ -540,7 +540,7 @@ namespace FiskCtx
 		
 		private EntitySet<PorezPrimjena> _poreZpRimJeNA;
 		
-		private EntitySet<InvoiceTax> _raCpoR;
+		private EntitySet<RacPor> _raCpoR;
 
 		public PorezNaziv()
 		{
@@ -548,7 +548,7 @@ namespace FiskCtx
 			// row updates the row's back-reference. OnCreated runs after this, so a hook can
 			// already use the sets.
 			this._poreZpRimJeNA = new EntitySet<PorezPrimjena>(new Action<PorezPrimjena>(this.PoreZPrimJEnA_Attach), new Action<PorezPrimjena>(this.PoreZPrimJEnA_Detach));
-			this._raCpoR = new EntitySet<InvoiceTax>(new Action<InvoiceTax>(this.ReceiptTaxes_Attach), new Action<InvoiceTax>(this.ReceiptTaxes_Detach));
+			this._raCpoR = new EntitySet<RacPor>(new Action<RacPor>(this.ReceiptTaxes_Attach), new Action<RacPor>(this.ReceiptTaxes_Detach));
 			OnCreated();
 		}
 		
@@ -659,7 +659,7 @@ namespace FiskCtx
 		
 		[Association(Storage="_raCpoR", OtherKey="TipPoreza", ThisKey="TipPoreza", Name="fk_RacPor_0")]
 		[System.Diagnostics.DebuggerNonUserCode()]
-		public EntitySet<InvoiceTax> ReceiptTaxes
+		public EntitySet<RacPor> ReceiptTaxes
 		{
 			get
 			{
@@ -723,16 +723,16 @@ namespace FiskCtx
 		}
 		
 		/// <summary>
-		/// This follows the same pattern for the InvoiceTax set: it raises PropertyChanging here,
+		/// This follows the same pattern for the RacPor set: it raises PropertyChanging here,
 		/// then assigns the row's reference.
 		/// </summary>
-		private void ReceiptTaxes_Attach(InvoiceTax entity)
+		private void ReceiptTaxes_Attach(RacPor entity)
 		{
 			this.SendPropertyChanging();
 			entity.PoreZNaziV = this;
 		}
 		
-		private void ReceiptTaxes_Detach(InvoiceTax entity)
+		private void ReceiptTaxes_Detach(RacPor entity)
 		{
 			this.SendPropertyChanging();
 			entity.PoreZNaziV = null;

@@ -101,11 +101,11 @@ namespace MelroVio.Forms
             if (Config.Instance.InTest())
                 lblOIB.Text = "Nakon registracije programa ovdje će biti upisan Vaš OIB iz postavki!";
 
-            Main ctx = new Main(new SQLiteConnection(Db.strCnLite), new SqliteVendor());
+            FiskCtx.Main ctx = new FiskCtx.Main(new SQLiteConnection(Db.strCnLite), new SqliteVendor());
             Prostor pp = ctx.Prostor.Where(p => p.ID == 1).First();
             GlavnePostavke gp = ctx.GlavnePostavke.Where(p => p.ID == 1).First();
             int Okolina = (int)Config.Instance.Okolina;
-            Postavke ps = ctx.Postavke.Where(p => p.Okolina == Okolina).First();
+            FiskCtx.Postavke ps = ctx.Postavke.Where(p => p.Okolina == Okolina).First();
 
             // OIB and premises label come from the settings, not the premises row, so they are
             // read-only here. SaveData copies them into the premises row.
@@ -135,7 +135,7 @@ namespace MelroVio.Forms
         /// </summary>
         private void SaveData()
         {
-            Main ctx = new Main(new SQLiteConnection(Db.strCnLite), new SqliteVendor());
+            FiskCtx.Main ctx = new FiskCtx.Main(new SQLiteConnection(Db.strCnLite), new SqliteVendor());
             Prostor pp = ctx.Prostor.Where(p => p.ID == 1).First();
 
             pp.OIB = Other.TrimToLen(txtOIB.Text, 11);

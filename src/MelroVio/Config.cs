@@ -1,4 +1,4 @@
-namespace FiscalReporting
+namespace MelroVio
 {
 	public sealed class Config
 	{

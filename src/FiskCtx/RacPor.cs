@@ -12,7 +12,7 @@ namespace FiskCtx
 	/// with its own Rb.
 	/// </summary>
 	[global::System.Data.Linq.Mapping.TableAttribute(Name="main.RacPor")]
-	public class InvoiceTax : INotifyPropertyChanging, INotifyPropertyChanged
+	public class RacPor : INotifyPropertyChanging, INotifyPropertyChanged
 	{
 		/// <summary>
 		/// One shared instance with an empty name is sent for every change, so PropertyChanging
@@ -36,15 +36,15 @@ namespace FiskCtx
 		
 		private DbLinq.Data.Linq.EntityRef<PorezNaziv> _poreZnAziV;
 		
-		private DbLinq.Data.Linq.EntityRef<Receipt> _invoiceRef;
+		private DbLinq.Data.Linq.EntityRef<Rac> _invoiceRef;
 
-		public InvoiceTax()
+		public RacPor()
 		{
 		}
 		
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_invoiceId", Name="IDRac", DbType="INTEGER", IsPrimaryKey=true, IsDbGenerated=true, AutoSync=AutoSync.Never, CanBeNull=false)]
 		[DebuggerNonUserCode()]
-		public int InvoiceId
+		public int IdrAc
 		{
 			get
 			{
@@ -56,14 +56,14 @@ namespace FiskCtx
 				{
 					this.SendPropertyChanging();
 					this._invoiceId = value;
-					this.SendPropertyChanged("InvoiceId");
+					this.SendPropertyChanged("IdrAc");
 				}
 			}
 		}
 		
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_name", Name="Naziv", DbType="NVARCHAR(50)", AutoSync=AutoSync.Never, CanBeNull=false)]
 		[DebuggerNonUserCode()]
-		public string Name
+		public string Naziv
 		{
 			get
 			{
@@ -75,7 +75,7 @@ namespace FiskCtx
 				{
 					this.SendPropertyChanging();
 					this._name = value;
-					this.SendPropertyChanged("Name");
+					this.SendPropertyChanged("Naziv");
 				}
 			}
 		}
@@ -124,7 +124,7 @@ namespace FiskCtx
 		/// </summary>
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ordinal", Name="Rb", DbType="INTEGER", IsPrimaryKey=true, IsDbGenerated=true, AutoSync=AutoSync.Never)]
 		[DebuggerNonUserCode()]
-		public System.Nullable<int> Ordinal
+		public System.Nullable<int> Rb
 		{
 			get
 			{
@@ -136,7 +136,7 @@ namespace FiskCtx
 				{
 					this.SendPropertyChanging();
 					this._ordinal = value;
-					this.SendPropertyChanged("Ordinal");
+					this.SendPropertyChanged("Rb");
 				}
 			}
 		}
@@ -222,9 +222,9 @@ namespace FiskCtx
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.AssociationAttribute(Storage="_invoiceRef", OtherKey="ReceiptId", ThisKey="InvoiceId", Name="fk_RacPor_1", IsForeignKey=true)]
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Storage="_invoiceRef", OtherKey="IdrAc", ThisKey="IdrAc", Name="fk_RacPor_1", IsForeignKey=true)]
 		[DebuggerNonUserCode()]
-		public Receipt InvoiceRef
+		public Rac InvoiceRef
 		{
 			get
 			{
@@ -232,9 +232,9 @@ namespace FiskCtx
 			}
 			set
 			{
-				// Same order as PoreZNaziV. InvoiceId takes the receipt's ReceiptId at the moment
+				// Same order as PoreZNaziV. IdrAc takes the receipt's IdrAc at the moment
 				// of assignment.
-				Receipt previousValue = this._invoiceRef.Entity;
+				Rac previousValue = this._invoiceRef.Entity;
 				if (((object)previousValue != (object)value))
 				{
 					if ((previousValue != null))
@@ -250,7 +250,7 @@ namespace FiskCtx
 					else
 					{
 						value.ReceiptTaxes.Add(this);
-						this._invoiceId = value.ReceiptId;
+						this._invoiceId = value.IdrAc;
 					}
 				}
 			}
