@@ -1,0 +1,76 @@
+using System;
+using System.Data.SQLite;
+using System.Linq;
+using DevExpress.XtraGrid.Views.Grid;
+using MelroVio.Utility;
+using Xunit;
+
+namespace MelroVio.Tests
+{
+    public class StartTests
+    {
+        private static string Dump()
+        {
+            using (var c = new SQLiteConnection(Db.strCnLite))
+            {
+                c.Open();
+                var text = "";
+                foreach (var table in new[] { "GlavnePostavke", "PorezNaziv", "Rac" })
+                {
+                    var r = new SQLiteCommand("SELECT * FROM " + table, c).ExecuteReader();
+                    text += table + ":" + string.Join(",", Enumerable.Range(0, r.FieldCount).Select(r.GetName));
+                    while (r.Read())
+                        text += ";" + string.Join(",", Enumerable.Range(0, r.FieldCount).Select(r.GetValue));
+                    text += "\n";
+                }
+                return text;
+            }
+        }
+
+        [Fact]
+        public void FirstStartCreatesAndUpgradesTheDatabaseOnce()
+        {
+            TestEnv.NewDatabase();
+            var first = Dump();
+            Assert.Contains("NPDefault,IzracunDefault,OpisDefault,RacBrDefault", first);
+            Assert.Contains(",G,O,0,0", first);
+            Assert.Contains("MAR,", first);
+            Assert.Contains("PPK,", first);
+            Assert.Contains("SveVrstePoreza", first);
+
+            Program.CreateDatabase();
+            Program.UpgradeDatabase();
+            Assert.Equal(first, Dump());
+        }
+
+        [Fact]
+        public void ListShowsStoredInvoicesNewestFirst()
+        {
+            TestEnv.NewDatabase();
+            using (var c = new SQLiteConnection(Db.strCnLite))
+            {
+                c.Open();
+                foreach (var (broj, iznos, status) in new[] { (1, 10m, 0), (2, -10m, 3) })
+                {
+                    var cmd = new SQLiteCommand("INSERT INTO Rac (Godina,Broj,Prostor,Blagajna,DatumRacuna,DatumVrijemeIzdavanja,Iznos,NacinPlacanja,OIBSubjekta,OIBOperatera,OperaterNaziv,USustavuPDV,Opis,Referenca,Status,ZKOD,JIR,FilePoslano,FilePrimljeno,FileError,SysTime,SysUser,SveVrstePoreza)"
+                        + " VALUES (2026,@b,'PP1','1',@d,@d,@i,'G','','','',1,'','',@s,'','','','','',@d,'',5)", c);
+                    cmd.Parameters.AddWithValue("@b", broj);
+                    cmd.Parameters.AddWithValue("@i", iznos);
+                    cmd.Parameters.AddWithValue("@s", status);
+                    cmd.Parameters.AddWithValue("@d", DateTime.Now);
+                    cmd.ExecuteNonQuery();
+                }
+            }
+
+            var m = new MelroVio.Main();
+            m.DisplayDataBg();
+            var gv = TestEnv.Field<GridView>(m, "gv");
+            Assert.Equal(2, gv.RowCount);
+            Assert.Equal(2, gv.GetRowCellValue(0, "Racun"));
+            Assert.Equal("NijePoslan", gv.GetRowCellDisplayText(0, gv.Columns["Status"]));
+            Assert.Equal("PDV,OST", gv.GetRowCellValue(0, "Por"));
+            Assert.Equal("Datum i vrijeme izdavanja", gv.Columns["Datum"].Caption);
+            Assert.True(gv.OptionsView.ShowAutoFilterRow);
+        }
+    }
+}
