@@ -61,7 +61,7 @@ namespace MelroVio.Tests
         {
             string dir = Db.GetDirName(Db.Dirs.Cert), p12 = Path.Combine(dir, "test.p12");
             Run("req -x509 -newkey rsa:2048 -nodes -days 30 -subj /CN=Test -keyout key.pem -out cert.pem", dir);
-            Run("pkcs12 -export -legacy -inkey key.pem -in cert.pem -passout pass:test -out test.p12", dir);
+            Run("pkcs12 -export -keypbe PBE-SHA1-3DES -certpbe PBE-SHA1-3DES -macalg sha1 -inkey key.pem -in cert.pem -passout pass:test -out test.p12", dir);
             return p12;
         }
 
