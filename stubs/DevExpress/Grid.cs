@@ -134,7 +134,7 @@ namespace DevExpress.XtraGrid.Columns
             Col.Visible = visible;
             var code = Type.GetTypeCode(Nullable.GetUnderlyingType(FieldType) ?? FieldType);
             Col.DefaultCellStyle.Alignment = (DataGridViewContentAlignment)AppearanceCell.TextOptions.ToContent(VertAlignment.Center,
-                code >= TypeCode.SByte && code <= TypeCode.Decimal ? HorzAlignment.Far : HorzAlignment.Near);
+                columnEdit == null && code >= TypeCode.SByte && code <= TypeCode.Decimal ? HorzAlignment.Far : HorzAlignment.Near);
             Col.HeaderCell.Style.Alignment = (DataGridViewContentAlignment)AppearanceHeader.TextOptions.ToContent(VertAlignment.Center);
             View.Refresh();
         }
@@ -203,7 +203,6 @@ namespace DevExpress.XtraGrid.Views.Grid
     {
         internal const int RowHeight = 22;
         private DataGridView grid;
-        private bool fitting;
         private PropertyDescriptorCollection fields;
         private List<object> all = new List<object>(), rows = new List<object>();
 
@@ -257,7 +256,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             };
             grid.ColumnWidthChanged += (s, e) =>
             {
-                if (!fitting) ((GridColumn)e.Column.Tag).width = e.Column.Width;
+                if (Control.MouseButtons == MouseButtons.Left) ((GridColumn)e.Column.Tag).width = e.Column.Width;
                 LayoutFilter();
             };
             grid.Scroll += (s, e) => LayoutFilter();
@@ -317,9 +316,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             int avail = grid.ClientSize.Width - (grid.RowHeadersVisible ? grid.RowHeadersWidth : 0) - 2
                 - (grid.Controls.OfType<VScrollBar>().Any(v => v.Visible) ? SystemInformation.VerticalScrollBarWidth : 0);
             int total = Math.Max(1, shown.Sum(c => c.Width));
-            fitting = true;
             foreach (var c in shown) c.Col.Width = Math.Max(c.MinWidth, avail * c.Width / total);
-            fitting = false;
             LayoutFilter();
         }
 

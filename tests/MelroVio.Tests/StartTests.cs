@@ -1,5 +1,6 @@
 using System;
 using System.Data.SQLite;
+using System.Drawing;
 using System.Linq;
 using DevExpress.XtraGrid.Views.Grid;
 using MelroVio.Utility;
@@ -71,6 +72,20 @@ namespace MelroVio.Tests
             Assert.Equal("PDV,OST", gv.GetRowCellValue(0, "Por"));
             Assert.Equal("Datum i vrijeme izdavanja", gv.Columns["Datum"].Caption);
             Assert.True(gv.OptionsView.ShowAutoFilterRow);
+        }
+
+        [Fact]
+        public void WindowPlaceAndSizeComeBackAtTheNextStart()
+        {
+            TestEnv.NewDatabase();
+            var m = new MelroVio.Main() { Location = new Point(130, 90), Size = new Size(900, 500) };
+            TestEnv.Call(m, "Main_FormClosing", m, new System.Windows.Forms.FormClosingEventArgs(System.Windows.Forms.CloseReason.UserClosing, false));
+            MelroVio.Properties.Settings.Default.Reload();
+
+            var next = new MelroVio.Main();
+            TestEnv.Call(next, "RestoreLastResize");
+            Assert.Equal(new Point(130, 90), next.Location);
+            Assert.Equal(new Size(900, 500), next.Size);
         }
     }
 }
