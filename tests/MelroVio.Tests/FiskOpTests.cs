@@ -54,6 +54,25 @@ namespace MelroVio.Tests
         }
 
         [Fact]
+        public void PoslovniProstor_IsSentAndTheFormShowsItsFiles()
+        {
+            var db = Ctx();
+            var pp = db.Prostor.Where(p => p.ID == 1).First();
+            pp.OIB = "12345678901";
+            pp.Ulica = "Ilica";
+            pp.RadnoVrijeme = "Pon-Pet 8-16";
+            pp.DatumPrimjene = DateTime.Today;
+            Assert.True(new FiskOp().PoslovniProstor(pp));
+            db.SubmitChanges();
+
+            var frm = new MelroVio.Forms.PoslovniProstor();
+            frm.Show();
+            Assert.Equal("12345678901", TestEnv.Field<System.Windows.Forms.TextBox>(frm, "txtOIB").Text);
+            Assert.Equal("Ilica", TestEnv.Field<System.Windows.Forms.TextBox>(frm, "txtUlica").Text);
+            Assert.True(TestEnv.Field<System.Windows.Forms.LinkLabel>(frm, "lnkPrimljeno").Visible);
+        }
+
+        [Fact]
         public void FiskalizirajRacun_RefusedByCis_WritesErrorFile()
         {
             var rac = NewRac(Ctx(), "123");

@@ -115,18 +115,26 @@ namespace MelroVio.Tests
         }
 
         [Fact]
-        public void StornoReversesASentInvoice()
+        public void StornoReversesASentInvoiceUnderTheNumberGivenByHand()
         {
             NewInvoice("125", NacinIzracuna.PDV);
+            Config.Instance.AutomatskiRedniBrojIskljucen = true;
+            TestEnv.OnDialog = f =>
+            {
+                Assert.Equal(2, ((StornoBrojRacuna)f).BrRac);
+                ((StornoBrojRacuna)f).BrRac = 10;
+                TestEnv.Click(f, "btnOk_Click");
+            };
             TestEnv.Call(ListWithFirstRowFocused(), "Storno");
 
             var racuni = Ctx().Rac.OrderBy(r => r.IdrAc).ToList();
             Assert.Equal(2, racuni[0].Status);
-            Assert.Equal("Storniran računom br:2", racuni[0].Opis);
+            Assert.Equal("Storniran računom br:10", racuni[0].Opis);
             Assert.Equal(1, racuni[1].Status);
             Assert.Equal(-125m, racuni[1].Iznos);
             Assert.Equal(36, racuni[1].JIr.Length);
             Assert.Equal(-25m, Ctx().RacPor.Where(p => p.IdrAc == racuni[1].IdrAc).First().Porez);
+            Assert.Equal(10, Ctx().Brojac.Where(b => b.Godina == DateTime.Now.Year).First().Broj);
         }
 
         [Fact]

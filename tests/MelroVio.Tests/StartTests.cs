@@ -87,5 +87,18 @@ namespace MelroVio.Tests
             Assert.Equal(new Point(130, 90), next.Location);
             Assert.Equal(new Size(900, 500), next.Size);
         }
+
+        [Fact]
+        public void AboutAndLicenceInfoScreens()
+        {
+            TestEnv.NewDatabase();
+            var about = new MelroVio.Forms.About();
+            about.Show();
+            Assert.StartsWith("Verzija: 2.0.", TestEnv.Field<System.Windows.Forms.Label>(about, "lblVersion").Text);
+
+            var lic = new MelroVio.Forms.LicInfo();
+            lic.Show();
+            Assert.Equal("Not_Registrated", TestEnv.Field<System.Windows.Forms.Label>(lic, "lblStatus").Text);
+        }
     }
 }
