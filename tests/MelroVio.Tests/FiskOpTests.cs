@@ -34,12 +34,12 @@ namespace MelroVio.Tests
         [Fact]
         public void FiskalizirajRacun_StoresJirZkiAndFiles_SecondSendKeepsZki()
         {
-            var db = Ctx();
+            var db = TestEnv.Ctx();
             var rac = NewRac(db, "12345678901");
             Assert.True(new FiskOp().FiskalizirajRacun(rac, Dostava.Normalna));
             db.SubmitChanges();
 
-            var stored = Ctx().Rac.Where(r => r.IdrAc == rac.IdrAc).First();
+            var stored = TestEnv.Ctx().Rac.Where(r => r.IdrAc == rac.IdrAc).First();
             Assert.Equal(36, stored.JIr.Length);
             Assert.Matches("^[0-9a-f]{32}$", stored.ZKoD);
             Assert.True(File.Exists(Path.Combine(Db.GetDirName(Db.Dirs.ToPorezna), stored.FilePoslano)));
@@ -56,7 +56,7 @@ namespace MelroVio.Tests
         [Fact]
         public void PoslovniProstor_IsSentAndTheFormShowsItsFiles()
         {
-            var db = Ctx();
+            var db = TestEnv.Ctx();
             var pp = db.Prostor.Where(p => p.ID == 1).First();
             pp.OIB = "12345678901";
             pp.Ulica = "Ilica";
@@ -75,7 +75,7 @@ namespace MelroVio.Tests
         [Fact]
         public void FiskalizirajRacun_RefusedByCis_WritesErrorFile()
         {
-            var rac = NewRac(Ctx(), "123");
+            var rac = NewRac(TestEnv.Ctx(), "123");
             Assert.False(new FiskOp().FiskalizirajRacun(rac, Dostava.Normalna));
             Assert.Equal("", rac.JIr);
             Assert.Contains("s005", File.ReadAllText(Path.Combine(Db.GetDirName(Db.Dirs.Error), rac.FileError)));
@@ -90,10 +90,6 @@ namespace MelroVio.Tests
             Assert.False(string.IsNullOrEmpty(ex.Message));
         }
 
-        private static FiskCtx.Main Ctx()
-        {
-            return new FiskCtx.Main(new SQLiteConnection(Db.strCnLite), new SqliteVendor());
-        }
 
         private static Rac NewRac(FiskCtx.Main db, string oib)
         {

@@ -27,10 +27,6 @@ namespace MelroVio.Tests
             cis.Stop();
         }
 
-        private static FiskCtx.Main Ctx()
-        {
-            return new FiskCtx.Main(new SQLiteConnection(Db.strCnLite), new SqliteVendor());
-        }
 
         /// <summary>Issues an invoice through the Racun form: one tax line of the default rate.</summary>
         private static Racun NewInvoice(string iznos, NacinIzracuna izracun)
@@ -58,12 +54,12 @@ namespace MelroVio.Tests
             NewInvoice("125", NacinIzracuna.PDV);
             NewInvoice("100", NacinIzracuna.Osnovica);
 
-            var racuni = Ctx().Rac.OrderBy(r => r.IdrAc).ToList();
+            var racuni = TestEnv.Ctx().Rac.OrderBy(r => r.IdrAc).ToList();
             Assert.Equal(new[] { 1, 2 }, racuni.Select(r => r.Broj));
             Assert.All(racuni, r => { Assert.Equal(0, r.Status); Assert.Equal(36, r.JIr.Length); Assert.Equal(125m, r.Iznos); });
             // The amount is the total with tax (PDV) or the base (Osnovica): both give base 100, tax 25.
-            Assert.All(Ctx().RacPor.ToList(), p => { Assert.Equal(100m, p.Osnovica); Assert.Equal(25m, p.Porez); });
-            Assert.Equal(2, Ctx().Brojac.Where(b => b.Godina == DateTime.Now.Year).First().Broj);
+            Assert.All(TestEnv.Ctx().RacPor.ToList(), p => { Assert.Equal(100m, p.Osnovica); Assert.Equal(25m, p.Porez); });
+            Assert.Equal(2, TestEnv.Ctx().Brojac.Where(b => b.Godina == DateTime.Now.Year).First().Broj);
             Assert.Contains(TestEnv.Dialogs, d => d.Contains("JIR: " + racuni[1].JIr));
 
             var view = new Racun() { Mode = FormMode.Edit, IDRac = racuni[0].IdrAc };
@@ -80,7 +76,7 @@ namespace MelroVio.Tests
             TestEnv.Click(f, "btnSpremi_Click");
 
             Assert.Equal(2, TestEnv.Dialogs.Count);
-            Assert.Empty(Ctx().Rac.ToList());
+            Assert.Empty(TestEnv.Ctx().Rac.ToList());
         }
 
         [Fact]
@@ -96,21 +92,21 @@ namespace MelroVio.Tests
             TestEnv.Click(f, "btnDodaj_Click");
             TestEnv.Click(f, "btnSpremi_Click");
 
-            Assert.Single(Ctx().Rac.ToList());
+            Assert.Single(TestEnv.Ctx().Rac.ToList());
             Assert.Contains(TestEnv.Dialogs, d => d.Contains("već postoji"));
         }
 
         [Fact]
         public void NumberingStartsAtOneAndFollowsTheCounter()
         {
-            var db = Ctx();
+            var db = TestEnv.Ctx();
             var rac = new Rac() { Godina = 2031 };
             MelroVioUtil.GetNewBrojRacuna(db, rac);
             Assert.Equal(1, rac.Broj);
             rac.Broj = 7;
             MelroVioUtil.UpdateBrojRacuna(db, rac);
             db.SubmitChanges();
-            MelroVioUtil.GetNewBrojRacuna(Ctx(), rac);
+            MelroVioUtil.GetNewBrojRacuna(TestEnv.Ctx(), rac);
             Assert.Equal(8, rac.Broj);
         }
 
@@ -127,14 +123,14 @@ namespace MelroVio.Tests
             };
             TestEnv.Call(ListWithFirstRowFocused(), "Storno");
 
-            var racuni = Ctx().Rac.OrderBy(r => r.IdrAc).ToList();
+            var racuni = TestEnv.Ctx().Rac.OrderBy(r => r.IdrAc).ToList();
             Assert.Equal(2, racuni[0].Status);
             Assert.Equal("Storniran računom br:10", racuni[0].Opis);
             Assert.Equal(1, racuni[1].Status);
             Assert.Equal(-125m, racuni[1].Iznos);
             Assert.Equal(36, racuni[1].JIr.Length);
-            Assert.Equal(-25m, Ctx().RacPor.Where(p => p.IdrAc == racuni[1].IdrAc).First().Porez);
-            Assert.Equal(10, Ctx().Brojac.Where(b => b.Godina == DateTime.Now.Year).First().Broj);
+            Assert.Equal(-25m, TestEnv.Ctx().RacPor.Where(p => p.IdrAc == racuni[1].IdrAc).First().Porez);
+            Assert.Equal(10, TestEnv.Ctx().Brojac.Where(b => b.Godina == DateTime.Now.Year).First().Broj);
         }
 
         [Fact]
@@ -142,12 +138,12 @@ namespace MelroVio.Tests
         {
             cis.Stop();
             NewInvoice("50", NacinIzracuna.PDV);
-            Assert.Equal(3, Ctx().Rac.First().Status);
+            Assert.Equal(3, TestEnv.Ctx().Rac.First().Status);
             Assert.Contains(TestEnv.Dialogs, d => d.Contains("nije fiskaliziran"));
 
             cis = TestEnv.StartCis();
             Assert.True((bool)TestEnv.Call(ListWithFirstRowFocused(), "NaknadnoSlanje"));
-            var rac = Ctx().Rac.First();
+            var rac = TestEnv.Ctx().Rac.First();
             Assert.Equal(0, rac.Status);
             Assert.StartsWith("Naknadno poslan: ", rac.Opis);
         }
@@ -165,7 +161,7 @@ namespace MelroVio.Tests
             };
             TestEnv.Call(ListWithFirstRowFocused(), "ChangeOIB");
 
-            Assert.Equal("98765432109", Ctx().Rac.First().OibsUbjekta);
+            Assert.Equal("98765432109", TestEnv.Ctx().Rac.First().OibsUbjekta);
         }
     }
 }

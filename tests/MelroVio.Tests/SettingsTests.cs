@@ -25,10 +25,6 @@ namespace MelroVio.Tests
             TestEnv.NewDatabase();
         }
 
-        private static FiskCtx.Main Ctx()
-        {
-            return new FiskCtx.Main(new SQLiteConnection(Db.strCnLite), new SqliteVendor());
-        }
 
         private static Racun NewRacun()
         {
@@ -49,7 +45,7 @@ namespace MelroVio.Tests
             TestEnv.Field<RadioButton>(frm, "rbRucna").Checked = true;
             TestEnv.Click(frm, "btnSave_Click");
 
-            Assert.Equal("PP7", Ctx().Postavke.Where(p => p.Okolina == 0).First().Prostor);
+            Assert.Equal("PP7", TestEnv.Ctx().Postavke.Where(p => p.Okolina == 0).First().Prostor);
             Assert.True(Config.Instance.AutomatskiRedniBrojIskljucen);
 
             var rac = NewRacun();
@@ -71,17 +67,17 @@ namespace MelroVio.Tests
 
             pass.Text = "kriva";
             Assert.NotNull(TestEnv.Call(frm, "InstallCert", p12));
-            var ps = Ctx().Postavke.Where(p => p.Okolina == 0).First();
+            var ps = TestEnv.Ctx().Postavke.Where(p => p.Okolina == 0).First();
             Assert.Equal("", ps.Cert);
             Assert.Equal("", ps.Pass);
-            Assert.Equal(0, Ctx().CertInst.Where(c => c.Okolina == 0).First().Instaliran);
+            Assert.Equal(0, TestEnv.Ctx().CertInst.Where(c => c.Okolina == 0).First().Instaliran);
 
             pass.Text = "test";
             Assert.Null(TestEnv.Call(frm, "InstallCert", p12));
-            ps = Ctx().Postavke.Where(p => p.Okolina == 0).First();
+            ps = TestEnv.Ctx().Postavke.Where(p => p.Okolina == 0).First();
             Assert.Equal(Path.Combine(Db.GetDirName(Db.Dirs.Cert), "moj.p12"), ps.Cert);
             Assert.Equal("test", ps.Pass);
-            Assert.Equal(1, Ctx().CertInst.Where(c => c.Okolina == 0).First().Instaliran);
+            Assert.Equal(1, TestEnv.Ctx().CertInst.Where(c => c.Okolina == 0).First().Instaliran);
             Assert.True(((X509Certificate2)TestEnv.Call(new FiskOp(), "Certifikat")).HasPrivateKey);
         }
 
@@ -125,7 +121,7 @@ namespace MelroVio.Tests
             TestEnv.Click(frm, "btnUpgrade_Click");
 
             Assert.Contains(TestEnv.Dialogs, d => d.Contains("nadograđena"));
-            var db = Ctx();
+            var db = TestEnv.Ctx();
             var gp = db.GlavnePostavke.Where(p => p.ID == 1).First();
             Assert.Equal("Iz verzije 1", gp.OperaterNaziv);
             Assert.Equal(new object[] { "G", "O", 0, 0 }, new object[] { gp.NpdEfault, gp.IzracunDefault, gp.OpisDefault, gp.RacBrDefault });

@@ -65,10 +65,15 @@ namespace MelroVio.Tests
             return p12;
         }
 
+        public static FiskCtx.Main Ctx()
+        {
+            return new FiskCtx.Main(new System.Data.SQLite.SQLiteConnection(Db.strCnLite), new DbLinq.Sqlite.SqliteVendor());
+        }
+
         /// <summary>Stores the certificate and an OIB in the Postavke row of the test environment.</summary>
         public static void SetIssuer(string oib)
         {
-            var db = new FiskCtx.Main(new System.Data.SQLite.SQLiteConnection(Db.strCnLite), new DbLinq.Sqlite.SqliteVendor());
+            var db = Ctx();
             var ps = db.Postavke.Where(p => p.Okolina == (int)Okolina.Test).First();
             ps.OIB = oib;
             ps.Cert = MakeCertificate();

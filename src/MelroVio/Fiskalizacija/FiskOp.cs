@@ -147,14 +147,13 @@ namespace MelroVio.Fiskalizacija
         }
 
         /// <summary>
-        /// The certificate named in the Postavke row of the current Okolina: the path as stored, else
-        /// the same file name in the Cert folder.
+        /// The certificate named in the Postavke row of the current Okolina.
         /// </summary>
         private X509Certificate2 Certifikat()
         {
             int okolina = (int)Config.Instance.Okolina;
             var ps = db.Postavke.Where(p => p.Okolina == okolina).First();
-            string file = File.Exists(ps.Cert) ? ps.Cert : Path.Combine(Db.GetDirName(Db.Dirs.Cert), Path.GetFileName(ps.Cert));
+            string file = ps.Cert;
             if (!File.Exists(file))
                 throw new Exception("Certifikat nije pronađen (" + ps.Cert + "). Odaberite certifikat u postavkama.");
             try
