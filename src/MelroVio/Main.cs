@@ -212,7 +212,7 @@ namespace MelroVio
 
         private void btnHelp_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            System.Diagnostics.Process.Start("http://www.vendor.example/MelroVio/JIR_Pomoc.html");
+            Other.Open("http://www.vendor.example/MelroVio/JIR_Pomoc.html");
         }
 
         private void ribbon_ApplicationButtonClick(object sender, EventArgs e)

@@ -1,7 +1,9 @@
 using System;
 using System.Data.SQLite;
 using System.Drawing;
+using System.IO;
 using System.Linq;
+using System.Threading;
 using DevExpress.XtraGrid.Views.Grid;
 using MelroVio.Utility;
 using Xunit;
@@ -99,6 +101,22 @@ namespace MelroVio.Tests
             var lic = new MelroVio.Forms.LicInfo();
             lic.Show();
             Assert.Equal("Not_Registrated", TestEnv.Field<System.Windows.Forms.Label>(lic, "lblStatus").Text);
+        }
+
+        [Fact]
+        public void PomocHandsTheHelpAddressToTheDesktop()
+        {
+            TestEnv.NewDatabase();
+            string got = Path.Combine(Db.DataDir, "browser.txt"), browser = Path.Combine(Db.DataDir, "browser.sh");
+            File.WriteAllText(browser, "echo \"$1\" > " + got + ".part && mv " + got + ".part " + got + "\n");
+            Environment.SetEnvironmentVariable("BROWSER", "sh " + browser);
+            try
+            {
+                TestEnv.Call(new MelroVio.Main(), "btnHelp_ItemClick", null, null);
+                for (int i = 0; i < 100 && !File.Exists(got); i++) Thread.Sleep(100);
+            }
+            finally { Environment.SetEnvironmentVariable("BROWSER", null); }
+            Assert.Equal("http://www.vendor.example/MelroVio/JIR_Pomoc.html", File.ReadAllText(got).Trim());
         }
     }
 }

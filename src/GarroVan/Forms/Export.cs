@@ -142,7 +142,7 @@ namespace GarroVan.Forms
             // may not exist.
             if (MessageBox.Show("Otvoriti kreiranu datoteku?", "Pozor!", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
             {
-                Process.Start(file.FileName);
+                Other.Open(file.FileName);
             }
         }
 

@@ -113,7 +113,7 @@ namespace GarroVan.Forms
             // %0D%0A is an escaped CRLF inside the mailto URI, so each field lands on its own line
             // in the mail client.
             string body = "Tvrtka ili ime i prezime:%0D%0AAdresa:%0D%0AOIB:%0D%0AUpisati broj godina za koji se traži pravo uporabe programa " + Db.AppNameHuman + "%0D%0ABroj godina:%0D%0AIdentifikacijski ključ:" + this.lblHwId.Text + "%0D%0AKontrolni broj:" + this.lblCtrlNum.Text + "%0D%0A";
-            Process.Start("mailto:licence@vendor.example?subject=Zahtjev%20za%20MelroVio%20licencu&body=" + body);
+            Other.Open("mailto:licence@vendor.example?subject=Zahtjev%20za%20MelroVio%20licencu&body=" + body);
         }
         /// <summary>
         /// The message box repeats until the background work flag is set. Environment.Exit then

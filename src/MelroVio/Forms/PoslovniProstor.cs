@@ -234,7 +234,7 @@ namespace MelroVio.Forms
         private void ll_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             // Opens the file with the program Windows associates with it.
-            System.Diagnostics.Process.Start((sender as Control).Tag.ToString());
+            Other.Open((sender as Control).Tag.ToString());
         }
 
         #endregion
@@ -248,7 +248,7 @@ namespace MelroVio.Forms
             if (DateTime.Now.Date >= new DateTime(2017, 7, 1))
             {
                 MessageBox.Show("Prijava i odjava poslovnih prostora od 1.7.2017. radi se kroz E-portal Porezne uprave!", "Pozor", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                System.Diagnostics.Process.Start("https://e-porezna.porezna-uprava.hr");
+                Other.Open("https://e-porezna.porezna-uprava.hr");
             }
             else
             {

@@ -122,7 +122,7 @@ namespace MelroVio.Forms
 
         private void ll_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            System.Diagnostics.Process.Start((sender as Control).Tag.ToString());
+            Other.Open((sender as Control).Tag.ToString());
         }
 
         private void ShowPorezi()

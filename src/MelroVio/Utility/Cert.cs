@@ -1,5 +1,4 @@
 using System.Data.SQLite;
-using System.Diagnostics;
 using System.Linq;
 using DbLinq.Sqlite;
 
@@ -12,7 +11,7 @@ namespace MelroVio.Utility
         /// </summary>
         public static void OpenCertDir()
         {
-            Process.Start(Db.GetDirName(Db.Dirs.Cert));
+            Other.Open(Db.GetDirName(Db.Dirs.Cert));
         }
 
         /// <summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 
 namespace MelroVio.Utility
 {
@@ -25,6 +26,19 @@ namespace MelroVio.Utility
         public static string DisplayBuildTime(Version ver)
         {
             return new DateTime(2000, 1, 1).AddDays(ver.Build).AddSeconds(ver.Revision * 2).ToString("dd.MM.yyyy HH:mm:ss");
+        }
+
+        /// <summary>
+        /// Opens a file, folder or address with the desktop's handler. Under Mono on Unix
+        /// Process.Start runs only programs, so xdg-open is started there, with the backslashes
+        /// of the program's paths turned into slashes as MONO_IOMAP does for its own file calls.
+        /// </summary>
+        public static void Open(string target)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                Process.Start("xdg-open", "\"" + target.Replace('\\', '/') + "\"");
+            else
+                Process.Start(target);
         }
 
         /// <summary>
