@@ -233,7 +233,7 @@ namespace MelroVio.Forms
 
         private void ll_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            // Opens the file with the program Windows associates with it.
+            // Opens the file with the program the desktop associates with it.
             Other.Open((sender as Control).Tag.ToString());
         }
 
