@@ -68,6 +68,30 @@ namespace MelroVio.Tests
         }
 
         [Fact]
+        public void TaxFromTheBaseIsRoundedHalfUp()
+        {
+            NewInvoice(10.5m.ToString("0.00"), NacinIzracuna.Osnovica);
+
+            Assert.Equal(2.63m, TestEnv.Ctx().RacPor.First().Porez);
+            Assert.Equal(13.13m, TestEnv.Ctx().Rac.First().Iznos);
+        }
+
+        [Fact]
+        public void RequiredDescriptionIsAskedForBeforeStoring()
+        {
+            var db = TestEnv.Ctx();
+            db.GlavnePostavke.Where(p => p.ID == 1).First().OpisDefault = 1;
+            db.SubmitChanges();
+            var f = NewInvoice("10", NacinIzracuna.PDV);
+
+            Assert.Contains(TestEnv.Dialogs, d => d.Contains("Unesite opis"));
+            Assert.Empty(TestEnv.Ctx().Rac.ToList());
+            TestEnv.Field<TextBox>(f, "txtReferenca").Text = "Ugovor 5";
+            TestEnv.Click(f, "btnSpremi_Click");
+            Assert.Equal("Ugovor 5", TestEnv.Ctx().Rac.First().Referenca);
+        }
+
+        [Fact]
         public void MissingAmountOrTaxLineIsRefusedBeforeStoring()
         {
             var f = new Racun() { Mode = FormMode.New };

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using DbLinq.Sqlite;
 using DevExpress.XtraEditors;
 using FiskCtx;
+using GarroVan.Registration;
 using MelroVio.Fiskalizacija;
 using MelroVio.Forms;
 using MelroVio.Utility;
@@ -112,8 +113,9 @@ namespace MelroVio.Tests
             {
                 cn.Open();
                 new SQLiteCommand(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Schema.sql")), cn).ExecuteNonQuery();
-                new SQLiteCommand("UPDATE GlavnePostavke SET OperaterNaziv = 'Iz verzije 1'", cn).ExecuteNonQuery();
+                new SQLiteCommand("UPDATE GlavnePostavke SET OperaterNaziv = 'Iz verzije 1'; DROP TABLE CPR", cn).ExecuteNonQuery();
             }
+            new RegData() { StartCountDown = 42 }.SetReg();
 
             var frm = new UpgradeV1V2();
             TestEnv.Field<TextEdit>(frm, "txtFile").Text = v1;
@@ -124,6 +126,7 @@ namespace MelroVio.Tests
             var db = TestEnv.Ctx();
             var gp = db.GlavnePostavke.Where(p => p.ID == 1).First();
             Assert.Equal("Iz verzije 1", gp.OperaterNaziv);
+            Assert.Equal(42, new RegData().GetReg().StartCountDown);
             Assert.Equal(new object[] { "G", "O", 0, 0 }, new object[] { gp.NpdEfault, gp.IzracunDefault, gp.OpisDefault, gp.RacBrDefault });
             Assert.Equal(new[] { "PDV", "PNP", "OST", "PPA", "MAR", "PPR", "PPU", "PPK" },
                 db.PorezNaziv.OrderBy(n => n.SortOrder).Select(n => n.TipPoreza).ToArray());

@@ -24,6 +24,7 @@ namespace MelroVio.Forms
         private FiskCtx.Main ctx;
         private List<RacPor> porezi = new List<RacPor>();
         private int sveVrstePoreza;
+        private bool opisObavezan;
 
         private TextEdit txtGodina, txtBroj, txtDatum, txtProstor, txtBlagajna, txtOperater, txtOperaterOib,
             txtOib, txtReferenca, txtIznos, txtUkupno, txtZki, txtJir;
@@ -74,6 +75,7 @@ namespace MelroVio.Forms
             txtOperaterOib.Text = gp.OperaterOib;
             txtOib.Text = ps.OIB;
             chkPdv.Checked = gp.UsUstavuPdv == (int)PdvPbveznik.Da;
+            opisObavezan = gp.OpisDefault == 1;
             cmbNacinPlacanja.SelectedItem = gp.NpdEfault ?? "G";
             cmbIzracun.SelectedItem = gp.IzracunDefault == "O" ? NacinIzracuna.Osnovica : NacinIzracuna.PDV;
 
@@ -148,11 +150,11 @@ namespace MelroVio.Forms
             if ((NacinIzracuna)cmbIzracun.SelectedItem == NacinIzracuna.Osnovica)
             {
                 por.Osnovica = iznos;
-                por.Porez = Math.Round(iznos * pp.Stopa / 100, 2);
+                por.Porez = Math.Round(iznos * pp.Stopa / 100, 2, MidpointRounding.AwayFromZero);
             }
             else
             {
-                por.Osnovica = Math.Round(iznos * 100 / (100 + pp.Stopa), 2);
+                por.Osnovica = Math.Round(iznos * 100 / (100 + pp.Stopa), 2, MidpointRounding.AwayFromZero);
                 por.Porez = iznos - por.Osnovica;
             }
             porezi.Add(por);
@@ -172,6 +174,11 @@ namespace MelroVio.Forms
             if (!int.TryParse(txtBroj.Text, out broj) || broj <= 0)
             {
                 MessageBox.Show("Neispravan broj računa!", "Pozor", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
+            }
+            if (opisObavezan && string.IsNullOrWhiteSpace(txtReferenca.Text))
+            {
+                MessageBox.Show("Unesite opis ili vezni broj računa!", "Pozor", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
             }
             int godina = Convert.ToInt32(txtGodina.Text);

@@ -5,6 +5,8 @@ using System.Windows.Forms;
 
 using DevExpress.XtraEditors;
 
+using GarroVan.Registration;
+
 using MelroVio.Utility;
 
 namespace MelroVio.Forms
@@ -57,8 +59,12 @@ namespace MelroVio.Forms
 
         private void DoUpgrade(string file)
         {
+            // The registration belongs to this installation, not to the copied database.
+            var rd = new RegData().GetReg();
             File.Copy(file, Db.DbFile, true);
             Program.UpgradeDatabase();
+            rd.CreateCprTable(false);
+            rd.SetReg();
         }
 
         private void InitializeComponent()
