@@ -42,7 +42,7 @@ namespace FiskCtx
 		{
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_invoiceId", Name="IDRac", DbType="INTEGER", IsPrimaryKey=true, IsDbGenerated=true, AutoSync=AutoSync.Never, CanBeNull=false)]
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_invoiceId", Name="IDRac", DbType="INTEGER", IsPrimaryKey=true, AutoSync=AutoSync.Never, CanBeNull=false)]
 		[DebuggerNonUserCode()]
 		public int IdrAc
 		{
@@ -119,10 +119,10 @@ namespace FiskCtx
 		}
 		
 		/// <summary>
-		/// Nullable here although it is half of the key, and marked as generated, so a new row may
-		/// leave it unset.
+		/// Nullable here although it is half of the key; a new row is written with the Rb it is
+		/// given.
 		/// </summary>
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ordinal", Name="Rb", DbType="INTEGER", IsPrimaryKey=true, IsDbGenerated=true, AutoSync=AutoSync.Never)]
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ordinal", Name="Rb", DbType="INTEGER", IsPrimaryKey=true, AutoSync=AutoSync.Never)]
 		[DebuggerNonUserCode()]
 		public System.Nullable<int> Rb
 		{

@@ -536,7 +536,7 @@ namespace MelroVio
                 return;
             }
 
-            var c = new System.Data.SQLite.SQLiteConnection(Db.strCnLite);
+            using var c = new System.Data.SQLite.SQLiteConnection(Db.strCnLite);
             c.Open();
             FiskCtx.Main dbRead = new FiskCtx.Main((IDbConnection)c, (IVendor)new SqliteVendor());
             // The reversing invoice, its copied tax rows and the counter update are committed

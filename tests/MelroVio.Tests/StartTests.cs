@@ -44,6 +44,13 @@ namespace MelroVio.Tests
             Program.CreateDatabase();
             Program.UpgradeDatabase();
             Assert.Equal(first, Dump());
+
+            // A start that stopped after the tax categories were added finishes with the invoice column.
+            File.Delete(Db.DbFile);
+            Program.CreateDatabase();
+            new Data.UpgradePPO().AddVrstaPoreza();
+            Program.UpgradeDatabase();
+            Assert.Equal(first, Dump());
         }
 
         [Fact]

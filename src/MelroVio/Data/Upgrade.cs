@@ -23,7 +23,7 @@ namespace MelroVio.Data
             // that is already there.
             if (!ColumnExists("NPDefault"))
             {
-                SQLiteConnection conLite = new SQLiteConnection(Utility.Db.strCnLite);
+                using SQLiteConnection conLite = new SQLiteConnection(Utility.Db.strCnLite);
                 conLite.Open();
 
                 SQLiteCommand cmUpdateLite = new SQLiteCommand("ALTER TABLE GlavnePostavke ADD COLUMN NPDefault NVARCHAR(1)", conLite);
@@ -42,7 +42,7 @@ namespace MelroVio.Data
         {
             if (!ColumnExists("IzracunDefault"))
             {
-                SQLiteConnection conLite = new SQLiteConnection(Utility.Db.strCnLite);
+                using SQLiteConnection conLite = new SQLiteConnection(Utility.Db.strCnLite);
                 conLite.Open();
 
                 SQLiteCommand cmUpdateLite = new SQLiteCommand("ALTER TABLE GlavnePostavke ADD COLUMN IzracunDefault NVARCHAR(1)", conLite);
@@ -59,7 +59,7 @@ namespace MelroVio.Data
         {
             if (!ColumnExists("OpisDefault"))
             {
-                SQLiteConnection conLite = new SQLiteConnection(Utility.Db.strCnLite);
+                using SQLiteConnection conLite = new SQLiteConnection(Utility.Db.strCnLite);
                 conLite.Open();
 
                 // INTEGER, unlike the single-character text columns, so the default written below
@@ -78,7 +78,7 @@ namespace MelroVio.Data
         {
             if (!ColumnExists("RacBrDefault"))
             {
-                SQLiteConnection conLite = new SQLiteConnection(Utility.Db.strCnLite);
+                using SQLiteConnection conLite = new SQLiteConnection(Utility.Db.strCnLite);
                 conLite.Open();
 
                 SQLiteCommand cmUpdateLite = new SQLiteCommand("ALTER TABLE GlavnePostavke ADD COLUMN RacBrDefault INTEGER", conLite);

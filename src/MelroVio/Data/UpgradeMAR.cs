@@ -16,7 +16,7 @@ namespace MelroVio.Data
         
         public void AddVrstaPoreza()
         {
-            SQLiteConnection conLite = new SQLiteConnection(Utility.Db.strCnLite);
+            using SQLiteConnection conLite = new SQLiteConnection(Utility.Db.strCnLite);
             conLite.Open();
             // Inserts only while no row with TipPoreza 'MAR' exists, which prevents duplicate
             // categories on repeated upgrades.

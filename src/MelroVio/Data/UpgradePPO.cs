@@ -6,21 +6,23 @@ namespace MelroVio.Data
     {
         public void DoUpgrade()
         {
-            // The VrstaPoreza column serves as the marker for the whole upgrade; if it exists,
-            // both steps are skipped.
+            // Each step has its own marker column and runs in one transaction, so a step that
+            // failed runs again on the next start.
             if (!ColumnExists("VrstaPoreza", "PorezNaziv"))
             {
                 AddVrstaPoreza();
-                // Runs after AddVrstaPoreza; because the marker column is created first, a failure
-                // here is not retried on the next run.
+            }
+            if (!ColumnExists("SveVrstePoreza", "Rac"))
+            {
                 AddVrstaPorezaNaRacunu();
             }
         }
 
         public void AddVrstaPoreza()
         {
-            SQLiteConnection conLite = new SQLiteConnection(Utility.Db.strCnLite);
+            using SQLiteConnection conLite = new SQLiteConnection(Utility.Db.strCnLite);
             conLite.Open();
+            SQLiteTransaction trans = conLite.BeginTransaction();
 
             new SQLiteCommand("ALTER TABLE PorezNaziv ADD COLUMN VrstaPoreza INTEGER", conLite).ExecuteNonQuery(); //1=Ne oslobađa pdv-a, 2=Oslobađa PDV-a, 4=Ostalo, 8=Posebni postupak Oporezivanja
             // SortOrder is added together with VrstaPoreza, so later inserts can assume both
@@ -40,18 +42,21 @@ namespace MelroVio.Data
             new SQLiteCommand("INSERT INTO PorezNaziv (TipPoreza,Naziv,VrstaPoreza,SortOrder) VALUES('PPU','Posebni postupak oporezivanja - umjetnička djela'," + ((int)Forms.PoreznaStopaVrsta.PosebniPostupak).ToString() + ",60)", conLite).ExecuteNonQuery();
             new SQLiteCommand("INSERT INTO PorezNaziv (TipPoreza,Naziv,VrstaPoreza,SortOrder) VALUES('PPK','Posebni postupak oporezivanja - kolekcionarski ili antikni predmeti'," + ((int)Forms.PoreznaStopaVrsta.PosebniPostupak).ToString() + ",70)", conLite).ExecuteNonQuery();
             
+            trans.Commit();
             conLite.Close();
         }
 
         public void AddVrstaPorezaNaRacunu()
         {
-            SQLiteConnection conLite = new SQLiteConnection(Utility.Db.strCnLite);
+            using SQLiteConnection conLite = new SQLiteConnection(Utility.Db.strCnLite);
             conLite.Open();
+            SQLiteTransaction trans = conLite.BeginTransaction();
 
             new SQLiteCommand("ALTER TABLE Rac ADD COLUMN SveVrstePoreza INTEGER", conLite).ExecuteNonQuery();
             // Every existing invoice row is set to 1, with no WHERE clause.
             new SQLiteCommand("UPDATE Rac SET SveVrstePoreza = 1", conLite).ExecuteNonQuery();
             
+            trans.Commit();
             conLite.Close();
         }
 

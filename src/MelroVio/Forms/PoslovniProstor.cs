@@ -627,7 +627,7 @@ namespace MelroVio.Forms
             // 
             lnkError.AutoSize = true;
             lnkError.LinkColor = Color.Red;
-            lnkError.Location = new Point(150, 567);
+            lnkError.Location = new Point(230, 567);
             lnkError.Name = "lnkError";
             lnkError.Size = new Size(85, 13);
             lnkError.TabIndex = 39;
