@@ -217,7 +217,7 @@ namespace FiskCtx
 		
 		private string _izracunDefault;
 		
-		private string _npdEfault;
+		private string _npDefault;
 		
 		private string _operaterNaziv;
 		
@@ -225,13 +225,13 @@ namespace FiskCtx
 		
 		private System.Nullable<int> _opisDefault;
 		
-		private decimal _pdvdEfault;
+		private decimal _pdvDefault;
 		
 		private string _prostor;
 		
 		private System.Nullable<int> _racBrDefault;
 		
-		private System.Nullable<int> _usUstavuPdv;
+		private System.Nullable<int> _uSustavuPdv;
 
 		/// <summary>
 		/// This is the main settings row. Nullable columns may come back as null, and the getters
@@ -309,24 +309,22 @@ namespace FiskCtx
 			}
 		}
 		
-		[Column(Storage="_npdEfault", Name="NPDefault", DbType="NVARCHAR(1)", AutoSync=AutoSync.Never)]
+		[Column(Storage="_npDefault", Name="NPDefault", DbType="NVARCHAR(1)", AutoSync=AutoSync.Never)]
 		[System.Diagnostics.DebuggerNonUserCode()]
-		public string NpdEfault
+		public string NPDefault
 		{
 			get
 			{
-				return this._npdEfault;
+				return this._npDefault;
 			}
 			set
 			{
-				if ((this._npdEfault != value)) 
+				if ((this._npDefault != value)) 
 				{
 					this.OnNPDefaultChanging(value);
 					this.SendPropertyChanging();
-					this._npdEfault = value;
-					// The name raised is the property name NpdEfault, not the column name
-					// NPDefault. Listeners that filter on a name must use this one.
-					this.SendPropertyChanged("NpdEfault");
+					this._npDefault = value;
+					this.SendPropertyChanged("NPDefault");
 					this.OnNPDefaultChanged();
 				}
 			}
@@ -395,24 +393,24 @@ namespace FiskCtx
 			}
 		}
 		
-		[Column(Storage="_pdvdEfault", Name="PDVDefault", DbType="NUMERIC", AutoSync=AutoSync.Never, CanBeNull=false)]
+		[Column(Storage="_pdvDefault", Name="PDVDefault", DbType="NUMERIC", AutoSync=AutoSync.Never, CanBeNull=false)]
 		[System.Diagnostics.DebuggerNonUserCode()]
-		public decimal PdvdEfault
+		public decimal PDVDefault
 		{
 			get
 			{
-				return this._pdvdEfault;
+				return this._pdvDefault;
 			}
 			set
 			{
 				// Decimal equality is by value, not scale, so 5.0m and 5.00m are equal. Assigning
 				// 5.00m over 5.0m raises nothing and leaves the stored 5.0m.
-				if ((this._pdvdEfault != value)) 
+				if ((this._pdvDefault != value)) 
 				{
 					this.OnPDVDefaultChanging(value);
 					this.SendPropertyChanging();
-					this._pdvdEfault = value;
-					this.SendPropertyChanged("PdvdEfault");
+					this._pdvDefault = value;
+					this.SendPropertyChanged("PDVDefault");
 					this.OnPDVDefaultChanged();
 				}
 			}
@@ -460,22 +458,22 @@ namespace FiskCtx
 			}
 		}
 		
-		[Column(Storage="_usUstavuPdv", Name="USustavuPDV", DbType="INTEGER", AutoSync=AutoSync.Never)]
+		[Column(Storage="_uSustavuPdv", Name="USustavuPDV", DbType="INTEGER", AutoSync=AutoSync.Never)]
 		[System.Diagnostics.DebuggerNonUserCode()]
-		public System.Nullable<int> UsUstavuPdv
+		public System.Nullable<int> USustavuPDV
 		{
 			get
 			{
-				return this._usUstavuPdv;
+				return this._uSustavuPdv;
 			}
 			set
 			{
-				if ((this._usUstavuPdv != value)) 
+				if ((this._uSustavuPdv != value)) 
 				{
 					this.OnUSUstavuPDVChanging(value);
 					this.SendPropertyChanging();
-					this._usUstavuPdv = value;
-					this.SendPropertyChanged("UsUstavuPdv");
+					this._uSustavuPdv = value;
+					this.SendPropertyChanged("USustavuPDV");
 					this.OnUSUstavuPDVChanged();
 				}
 			}
@@ -538,17 +536,17 @@ namespace FiskCtx
 		
 		private System.Nullable<int> _vrstaPoreza;
 		
-		private EntitySet<PorezPrimjena> _poreZpRimJeNA;
+		private EntitySet<PorezPrimjena> _porezPrimjena;
 		
-		private EntitySet<RacPor> _raCpoR;
+		private EntitySet<RacPor> _receiptTaxes;
 
 		public PorezNaziv()
 		{
 			// Both sets are built with callbacks bound to this instance, so adding or removing a
 			// row updates the row's back-reference. OnCreated runs after this, so a hook can
 			// already use the sets.
-			this._poreZpRimJeNA = new EntitySet<PorezPrimjena>(new Action<PorezPrimjena>(this.PoreZPrimJEnA_Attach), new Action<PorezPrimjena>(this.PoreZPrimJEnA_Detach));
-			this._raCpoR = new EntitySet<RacPor>(new Action<RacPor>(this.ReceiptTaxes_Attach), new Action<RacPor>(this.ReceiptTaxes_Detach));
+			this._porezPrimjena = new EntitySet<PorezPrimjena>(new Action<PorezPrimjena>(this.PorezPrimjena_Attach), new Action<PorezPrimjena>(this.PorezPrimjena_Detach));
+			this._receiptTaxes = new EntitySet<RacPor>(new Action<RacPor>(this.ReceiptTaxes_Attach), new Action<RacPor>(this.ReceiptTaxes_Detach));
 			OnCreated();
 		}
 		
@@ -640,34 +638,34 @@ namespace FiskCtx
 			}
 		}
 		
-		[Association(Storage="_poreZpRimJeNA", OtherKey="TipPoreza", ThisKey="TipPoreza", Name="fk_PorezPrimjena_0")]
+		[Association(Storage="_porezPrimjena", OtherKey="TipPoreza", ThisKey="TipPoreza", Name="fk_PorezPrimjena_0")]
 		[System.Diagnostics.DebuggerNonUserCode()]
-		public EntitySet<PorezPrimjena> PoreZPrimJEnA
+		public EntitySet<PorezPrimjena> PorezPrimjena
 		{
 			get
 			{
-				return this._poreZpRimJeNA;
+				return this._porezPrimjena;
 			}
 			// Replacing the set swaps in the caller's instance as it is. The Attach and Detach
 			// callbacks wired in the constructor stay with the old set, and no change notification
 			// is raised.
 			set
 			{
-				this._poreZpRimJeNA = value;
+				this._porezPrimjena = value;
 			}
 		}
 		
-		[Association(Storage="_raCpoR", OtherKey="TipPoreza", ThisKey="TipPoreza", Name="fk_RacPor_0")]
+		[Association(Storage="_receiptTaxes", OtherKey="TipPoreza", ThisKey="TipPoreza", Name="fk_RacPor_0")]
 		[System.Diagnostics.DebuggerNonUserCode()]
 		public EntitySet<RacPor> ReceiptTaxes
 		{
 			get
 			{
-				return this._raCpoR;
+				return this._receiptTaxes;
 			}
 			set
 			{
-				this._raCpoR = value;
+				this._receiptTaxes = value;
 			}
 		}
 
@@ -706,20 +704,20 @@ namespace FiskCtx
 		/// so the change is seen, then points the row back here. The row's setter returns early
 		/// when it already points here, so the round trip ends.
 		/// </summary>
-		private void PoreZPrimJEnA_Attach(PorezPrimjena entity)
+		private void PorezPrimjena_Attach(PorezPrimjena entity)
 		{
 			this.SendPropertyChanging();
-			entity.PoreZNaziV = this;
+			entity.PorezNaziv = this;
 		}
 		
 		/// <summary>
 		/// The EntitySet calls this when a row is removed. The row's reference is cleared so it no
 		/// longer points at this parent.
 		/// </summary>
-		private void PoreZPrimJEnA_Detach(PorezPrimjena entity)
+		private void PorezPrimjena_Detach(PorezPrimjena entity)
 		{
 			this.SendPropertyChanging();
-			entity.PoreZNaziV = null;
+			entity.PorezNaziv = null;
 		}
 		
 		/// <summary>
@@ -729,13 +727,13 @@ namespace FiskCtx
 		private void ReceiptTaxes_Attach(RacPor entity)
 		{
 			this.SendPropertyChanging();
-			entity.PoreZNaziV = this;
+			entity.PorezNaziv = this;
 		}
 		
 		private void ReceiptTaxes_Detach(RacPor entity)
 		{
 			this.SendPropertyChanging();
-			entity.PoreZNaziV = null;
+			entity.PorezNaziv = null;
 		}
 	}
 	
@@ -754,11 +752,11 @@ namespace FiskCtx
 		
 		private string _tipPoreza;
 		
-		private EntityRef<PorezNaziv> _poreZnAziV;
+		private EntityRef<PorezNaziv> _porezNaziv;
 
 		/// <summary>
 		/// This rate row is tied to a PorezNaziv through TipPoreza. Its key is normally set by
-		/// assigning PoreZNaziV.
+		/// assigning PorezNaziv.
 		/// </summary>
 		public PorezPrimjena()
 		{
@@ -863,10 +861,10 @@ namespace FiskCtx
 			{
 				if ((this._tipPoreza != value)) 
 				{
-					// Once the PoreZNaziV reference is loaded or assigned, the key may change only
+					// Once the PorezNaziv reference is loaded or assigned, the key may change only
 					// through that reference, so key and reference cannot disagree. Assign
-					// PoreZNaziV instead of this property.
-					if (this._poreZnAziV.HasLoadedOrAssignedValue)
+					// PorezNaziv instead of this property.
+					if (this._porezNaziv.HasLoadedOrAssignedValue)
 					{
 						throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
 					}
@@ -879,34 +877,34 @@ namespace FiskCtx
 			}
 		}
 		
-		[Association(Storage="_poreZnAziV", OtherKey="TipPoreza", ThisKey="TipPoreza", Name="fk_PorezPrimjena_0", IsForeignKey=true)]
+		[Association(Storage="_porezNaziv", OtherKey="TipPoreza", ThisKey="TipPoreza", Name="fk_PorezPrimjena_0", IsForeignKey=true)]
 		[System.Diagnostics.DebuggerNonUserCode()]
-		public PorezNaziv PoreZNaziV
+		public PorezNaziv PorezNaziv
 		{
 			get
 			{
-				return this._poreZnAziV.Entity;
+				return this._porezNaziv.Entity;
 			}
 			set
 			{
 				// The order of these steps keeps the two sides from recursing forever. The old
 				// parent's Remove calls its Detach callback, which sets this property back to
 				// null. That nested call finds the reference already null and returns at once.
-				PorezNaziv previousValue = this._poreZnAziV.Entity;
+				PorezNaziv previousValue = this._porezNaziv.Entity;
 				if ((previousValue != value))
 				{
 					if ((previousValue != null))
 					{
-						this._poreZnAziV.Entity = null;
-						previousValue.PoreZPrimJEnA.Remove(this);
+						this._porezNaziv.Entity = null;
+						previousValue.PorezPrimjena.Remove(this);
 					}
 					// The reference is set before Add because Add calls the parent's Attach
 					// callback, which assigns this same parent here. The nested call then sees no
 					// change and returns.
-					this._poreZnAziV.Entity = value;
+					this._porezNaziv.Entity = value;
 					if ((value != null))
 					{
-						value.PoreZPrimJEnA.Add(this);
+						value.PorezPrimjena.Add(this);
 						// The key field is written directly, not through TipPoreza, because that
 						// setter would throw now that the reference holds a value. No
 						// PropertyChanged is raised for TipPoreza here.

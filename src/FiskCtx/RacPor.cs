@@ -34,7 +34,7 @@ namespace FiskCtx
 		
 		private string _tipPoreza;
 		
-		private DbLinq.Data.Linq.EntityRef<PorezNaziv> _poreZnAziV;
+		private DbLinq.Data.Linq.EntityRef<PorezNaziv> _porezNaziv;
 		
 		private DbLinq.Data.Linq.EntityRef<Rac> _invoiceRef;
 
@@ -44,7 +44,7 @@ namespace FiskCtx
 		
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_invoiceId", Name="IDRac", DbType="INTEGER", IsPrimaryKey=true, AutoSync=AutoSync.Never, CanBeNull=false)]
 		[DebuggerNonUserCode()]
-		public int IdrAc
+		public int IDRac
 		{
 			get
 			{
@@ -56,7 +56,7 @@ namespace FiskCtx
 				{
 					this.SendPropertyChanging();
 					this._invoiceId = value;
-					this.SendPropertyChanged("IdrAc");
+					this.SendPropertyChanged("IDRac");
 				}
 			}
 		}
@@ -173,8 +173,8 @@ namespace FiskCtx
 				if ((this._tipPoreza != value))
 				{
 					// Once the tax-name reference is loaded or assigned, the key can only change
-					// through PoreZNaziV, and setting it here throws.
-					if (this._poreZnAziV.HasLoadedOrAssignedValue)
+					// through PorezNaziv, and setting it here throws.
+					if (this._porezNaziv.HasLoadedOrAssignedValue)
 					{
 						throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
 					}
@@ -185,29 +185,29 @@ namespace FiskCtx
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.AssociationAttribute(Storage="_poreZnAziV", OtherKey="TipPoreza", ThisKey="TipPoreza", Name="fk_RacPor_0", IsForeignKey=true)]
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Storage="_porezNaziv", OtherKey="TipPoreza", ThisKey="TipPoreza", Name="fk_RacPor_0", IsForeignKey=true)]
 		[DebuggerNonUserCode()]
-		public PorezNaziv PoreZNaziV
+		public PorezNaziv PorezNaziv
 		{
 			get
 			{
-				return this._poreZnAziV.Entity;
+				return this._porezNaziv.Entity;
 			}
 			set
 			{
 				// Keeps both ends of the link in step. The row leaves the old tax name's list
 				// before joining the new one, and TipPoreza follows the new key.
-				PorezNaziv previousValue = this._poreZnAziV.Entity;
+				PorezNaziv previousValue = this._porezNaziv.Entity;
 				if (((object)previousValue != (object)value))
 				{
 					if ((previousValue != null))
 					{
 						// Cleared before Remove, so a call back into this setter during Remove
 						// finds nothing to detach and returns at once.
-						this._poreZnAziV.Entity = null;
+						this._porezNaziv.Entity = null;
 						previousValue.ReceiptTaxes.Remove(this);
 					}
-					this._poreZnAziV.Entity = value;
+					this._porezNaziv.Entity = value;
 					if ((value == null))
 					{
 						// Key fields are written directly here and raise no change events.
@@ -222,7 +222,7 @@ namespace FiskCtx
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.AssociationAttribute(Storage="_invoiceRef", OtherKey="IdrAc", ThisKey="IdrAc", Name="fk_RacPor_1", IsForeignKey=true)]
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Storage="_invoiceRef", OtherKey="IDRac", ThisKey="IDRac", Name="fk_RacPor_1", IsForeignKey=true)]
 		[DebuggerNonUserCode()]
 		public Rac InvoiceRef
 		{
@@ -232,7 +232,7 @@ namespace FiskCtx
 			}
 			set
 			{
-				// Same order as PoreZNaziV. IdrAc takes the receipt's IdrAc at the moment
+				// Same order as PorezNaziv. IDRac takes the receipt's IDRac at the moment
 				// of assignment.
 				Rac previousValue = this._invoiceRef.Entity;
 				if (((object)previousValue != (object)value))
@@ -250,7 +250,7 @@ namespace FiskCtx
 					else
 					{
 						value.ReceiptTaxes.Add(this);
-						this._invoiceId = value.IdrAc;
+						this._invoiceId = value.IDRac;
 					}
 				}
 			}

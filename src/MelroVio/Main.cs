@@ -187,15 +187,15 @@ namespace MelroVio
             FiskCtx.Main dbRead = new FiskCtx.Main((IDbConnection)new SQLiteConnection(Db.strCnLite), (IVendor)new SqliteVendor());
 
             int racId = Convert.ToInt32(gv.GetFocusedRowCellValue("ID"));
-            var racun = dbRead.Rac.Where(rac => rac.IdrAc == racId).First();
+            var racun = dbRead.Rac.Where(rac => rac.IDRac == racId).First();
 
             var f = new ChangeOib();
-            f.txtOIB.Text = racun.OibsUbjekta;
+            f.txtOIB.Text = racun.OIBSubjekta;
             f.ShowDialog();
             if (f.Canceled) return;
 
             // promjeni
-            racun.OibsUbjekta = f.txtOIB.Text;
+            racun.OIBSubjekta = f.txtOIB.Text;
             dbRead.SubmitChanges();
         }
 
@@ -436,9 +436,9 @@ namespace MelroVio
 
             var list =
                 from rx in dbRead.Rac
-                orderby rx.IdrAc descending
+                orderby rx.IDRac descending
                 select new {
-                    ID = rx.IdrAc, //0
+                    ID = rx.IDRac, //0
                     rx.Status,//1
                     rx.Opis,//2
                     rx.Godina,//3
@@ -450,8 +450,8 @@ namespace MelroVio
                     Pl = rx.NacinPlacanja,//9
                     Por = this.VrstaPoreza(rx.SveVrstePoreza ?? 0),//10
                     Datum = rx.DatumVrijemeIzdavanja,//11
-                    ZKOD = rx.ZKoD,//12
-                    JIR = rx.JIr//13
+                    rx.ZKOD,//12
+                    rx.JIR//13
                 };
 
             // Column setup by name below depends on the property names of the anonymous row above;
@@ -545,7 +545,7 @@ namespace MelroVio
             var trans = c.BeginTransaction();
             int id = Convert.ToInt32(gv.GetFocusedRowCellValue("ID"));
             // trenutni
-            var racStara = dbRead.Rac.Where(rac => rac.IdrAc == id).First();
+            var racStara = dbRead.Rac.Where(rac => rac.IDRac == id).First();
             // novi
             var racun = new FiskCtx.Rac();
 
@@ -581,12 +581,12 @@ namespace MelroVio
             racun.FileError = "";
             // The amount is negated so the pair nets to zero, for example 125.00 becomes -125.00.
             racun.Iznos = racStara.Iznos * -1;
-            racun.JIr = "";
+            racun.JIR = "";
             racun.NacinPlacanja = racStara.NacinPlacanja;
-            racun.OibsUbjekta = racStara.OibsUbjekta;
-            racun.OiboPeratera = racStara.OiboPeratera;
+            racun.OIBSubjekta = racStara.OIBSubjekta;
+            racun.OIBOperatera = racStara.OIBOperatera;
             racun.OperaterNaziv = racStara.OperaterNaziv;
-            racun.UsUstavuPdv = racStara.UsUstavuPdv;
+            racun.USustavuPDV = racStara.USustavuPDV;
             racun.Opis = "Storno računa " + racStara.Broj.ToString();
             racun.Referenca = racStara.Referenca;
             racun.Prostor = racStara.Prostor;
@@ -596,7 +596,7 @@ namespace MelroVio
             racun.Status = 3; // 3 - cache pri slanju normalnim načinom ne šalje se. 
             racun.SysTime = DateTime.Now;
             racun.SysUser = Environment.UserName;
-            racun.ZKoD = "";
+            racun.ZKOD = "";
             racun.SveVrstePoreza = racStara.SveVrstePoreza;
             dbRead.Rac.InsertOnSubmit(racun);
             // This first submit assigns the new invoice its ID, which the copied tax rows below
@@ -605,11 +605,11 @@ namespace MelroVio
 
             // Every tax row of the original is copied under the new invoice ID with its tax and
             // base negated, while rate, type and order stay the same.
-            var poreziStara = dbRead.RacPor.Where(p => p.IdrAc == racStara.IdrAc);
+            var poreziStara = dbRead.RacPor.Where(p => p.IDRac == racStara.IDRac);
             foreach (var item in poreziStara)
             {
                 var p = new RacPor();
-                p.IdrAc = racun.IdrAc;
+                p.IDRac = racun.IDRac;
                 p.Porez = item.Porez * -1;
                 p.Naziv = item.Naziv;
                 p.Osnovica = item.Osnovica * -1;
@@ -643,7 +643,7 @@ namespace MelroVio
             // Only an accepted reversing invoice is exported.
             if (res)
             {
-                FiskOp.Export(racun.IdrAc);
+                FiskOp.Export(racun.IDRac);
             }
 
             this.DisplayData();
@@ -668,7 +668,7 @@ namespace MelroVio
             FiskCtx.Main dbRead = new FiskCtx.Main((IDbConnection)new SQLiteConnection(Db.strCnLite), (IVendor)new SqliteVendor());
 
             int racId = Convert.ToInt32(gv.GetFocusedRowCellValue("ID"));
-            var racun = dbRead.Rac.Where(rac => rac.IdrAc == racId).First();
+            var racun = dbRead.Rac.Where(rac => rac.IDRac == racId).First();
 
             FiskOp op = new FiskOp();
             // Later delivery uses the Naknadna mode, unlike the normal mode used when reversing.
@@ -692,7 +692,7 @@ namespace MelroVio
                 racun.Opis = Other.TrimToLen(racun.Opis, 100);
 
                 dbRead.SubmitChanges();
-                FiskOp.Export(racun.IdrAc);
+                FiskOp.Export(racun.IDRac);
                 MessageBox.Show("Naknadno slanje računa uspješno!",
                 "Potor", MessageBoxButtons.OK, MessageBoxIcon.Information);
 

@@ -88,10 +88,10 @@ namespace MelroVio
             txtOperaterOib.Text = gp.OperaterOib;
             txtProstor.Text = gp.Prostor;
             txtBlagajna.Text = gp.Blagajna;
-            txtPdv.Text = gp.PdvdEfault.ToString();
-            cmbNP.SelectedIndex = Math.Max(0, NacinPlacanja.IndexOf(gp.NpdEfault ?? "G"));
+            txtPdv.Text = gp.PDVDefault.ToString();
+            cmbNP.SelectedIndex = Math.Max(0, NacinPlacanja.IndexOf(gp.NPDefault ?? "G"));
             cmbIzracun.SelectedIndex = Math.Max(0, Izracun.IndexOf(gp.IzracunDefault ?? "O"));
-            chkUSustavuPdv.Checked = gp.UsUstavuPdv == 1;
+            chkUSustavuPdv.Checked = gp.USustavuPDV == 1;
             chkOpis.Checked = gp.OpisDefault == 1;
             rbRucna.Checked = gp.RacBrDefault == 1;
             rbAutomatska.Checked = !rbRucna.Checked;
@@ -115,10 +115,10 @@ namespace MelroVio
             ps.Blagajna = gp.Blagajna = Other.TrimToLen(txtBlagajna.Text, 10);
             gp.OperaterNaziv = Other.TrimToLen(txtOperaterNaziv.Text, 100);
             gp.OperaterOib = Other.TrimToLen(txtOperaterOib.Text, 11);
-            gp.PdvdEfault = pdv;
-            gp.NpdEfault = NacinPlacanja.Substring(cmbNP.SelectedIndex, 1);
+            gp.PDVDefault = pdv;
+            gp.NPDefault = NacinPlacanja.Substring(cmbNP.SelectedIndex, 1);
             gp.IzracunDefault = Izracun.Substring(cmbIzracun.SelectedIndex, 1);
-            gp.UsUstavuPdv = chkUSustavuPdv.Checked ? 1 : 0;
+            gp.USustavuPDV = chkUSustavuPdv.Checked ? 1 : 0;
             gp.OpisDefault = chkOpis.Checked ? 1 : 0;
             gp.RacBrDefault = rbRucna.Checked ? 1 : 0;
             ctx.SubmitChanges();

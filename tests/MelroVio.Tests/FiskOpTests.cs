@@ -39,17 +39,17 @@ namespace MelroVio.Tests
             Assert.True(new FiskOp().FiskalizirajRacun(rac, Dostava.Normalna));
             db.SubmitChanges();
 
-            var stored = TestEnv.Ctx().Rac.Where(r => r.IdrAc == rac.IdrAc).First();
-            Assert.Equal(36, stored.JIr.Length);
-            Assert.Matches("^[0-9a-f]{32}$", stored.ZKoD);
+            var stored = TestEnv.Ctx().Rac.Where(r => r.IDRac == rac.IDRac).First();
+            Assert.Equal(36, stored.JIR.Length);
+            Assert.Matches("^[0-9a-f]{32}$", stored.ZKOD);
             Assert.True(File.Exists(Path.Combine(Db.GetDirName(Db.Dirs.ToPorezna), stored.FilePoslano)));
             Assert.True(File.Exists(Path.Combine(Db.GetDirName(Db.Dirs.FromPorezna), stored.FilePrimljeno)));
             Assert.Equal("", stored.FileError);
 
-            string zki = stored.ZKoD, jir = stored.JIr;
+            string zki = stored.ZKOD, jir = stored.JIR;
             Assert.True(new FiskOp().FiskalizirajRacun(stored, Dostava.Naknadna));
-            Assert.Equal(zki, stored.ZKoD);
-            Assert.NotEqual(jir, stored.JIr);
+            Assert.Equal(zki, stored.ZKOD);
+            Assert.NotEqual(jir, stored.JIR);
             Assert.Contains("<NakDost>true</NakDost>", File.ReadAllText(Path.Combine(Db.GetDirName(Db.Dirs.ToPorezna), stored.FilePoslano)));
         }
 
@@ -77,7 +77,7 @@ namespace MelroVio.Tests
         {
             var rac = NewRac(TestEnv.Ctx(), "123");
             Assert.False(new FiskOp().FiskalizirajRacun(rac, Dostava.Normalna));
-            Assert.Equal("", rac.JIr);
+            Assert.Equal("", rac.JIR);
             Assert.Contains("s005", File.ReadAllText(Path.Combine(Db.GetDirName(Db.Dirs.Error), rac.FileError)));
         }
 
@@ -96,13 +96,13 @@ namespace MelroVio.Tests
             var rac = new Rac()
             {
                 Godina = 2024, Broj = 7, Prostor = "PP1", Blagajna = "1", DatumRacuna = DateTime.Today, DatumVrijemeIzdavanja = DateTime.Now,
-                Iznos = 125m, NacinPlacanja = "G", OibsUbjekta = oib, OiboPeratera = "12345678901", OperaterNaziv = "Test", UsUstavuPdv = 1,
-                Opis = "", Referenca = "", Status = 3, ZKoD = "", JIr = "", FilePoslano = "", FilePrimljeno = "", FileError = "",
+                Iznos = 125m, NacinPlacanja = "G", OIBSubjekta = oib, OIBOperatera = "12345678901", OperaterNaziv = "Test", USustavuPDV = 1,
+                Opis = "", Referenca = "", Status = 3, ZKOD = "", JIR = "", FilePoslano = "", FilePrimljeno = "", FileError = "",
                 SysTime = DateTime.Now, SysUser = "test", SveVrstePoreza = 1
             };
             db.Rac.InsertOnSubmit(rac);
             db.SubmitChanges();
-            db.RacPor.InsertOnSubmit(new RacPor() { IdrAc = rac.IdrAc, Rb = 1, TipPoreza = "PDV", Naziv = "PDV 25%", Stopa = 25, Osnovica = 100, Porez = 25 });
+            db.RacPor.InsertOnSubmit(new RacPor() { IDRac = rac.IDRac, Rb = 1, TipPoreza = "PDV", Naziv = "PDV 25%", Stopa = 25, Osnovica = 100, Porez = 25 });
             db.SubmitChanges();
             return rac;
         }

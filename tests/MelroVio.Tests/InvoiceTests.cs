@@ -54,17 +54,17 @@ namespace MelroVio.Tests
             NewInvoice("125", NacinIzracuna.PDV);
             NewInvoice("100", NacinIzracuna.Osnovica);
 
-            var racuni = TestEnv.Ctx().Rac.OrderBy(r => r.IdrAc).ToList();
+            var racuni = TestEnv.Ctx().Rac.OrderBy(r => r.IDRac).ToList();
             Assert.Equal(new[] { 1, 2 }, racuni.Select(r => r.Broj));
-            Assert.All(racuni, r => { Assert.Equal(0, r.Status); Assert.Equal(36, r.JIr.Length); Assert.Equal(125m, r.Iznos); });
+            Assert.All(racuni, r => { Assert.Equal(0, r.Status); Assert.Equal(36, r.JIR.Length); Assert.Equal(125m, r.Iznos); });
             // The amount is the total with tax (PDV) or the base (Osnovica): both give base 100, tax 25.
             Assert.All(TestEnv.Ctx().RacPor.ToList(), p => { Assert.Equal(100m, p.Osnovica); Assert.Equal(25m, p.Porez); });
             Assert.Equal(2, TestEnv.Ctx().Brojac.Where(b => b.Godina == DateTime.Now.Year).First().Broj);
-            Assert.Contains(TestEnv.Dialogs, d => d.Contains("JIR: " + racuni[1].JIr));
+            Assert.Contains(TestEnv.Dialogs, d => d.Contains("JIR: " + racuni[1].JIR));
 
-            var view = new Racun() { Mode = FormMode.Edit, IDRac = racuni[0].IdrAc };
+            var view = new Racun() { Mode = FormMode.Edit, IDRac = racuni[0].IDRac };
             view.Show();
-            Assert.Equal(racuni[0].JIr, TestEnv.Field<TextBox>(view, "txtJir").Text);
+            Assert.Equal(racuni[0].JIR, TestEnv.Field<TextBox>(view, "txtJir").Text);
         }
 
         [Fact]
@@ -147,13 +147,13 @@ namespace MelroVio.Tests
             };
             TestEnv.Call(ListWithFirstRowFocused(), "Storno");
 
-            var racuni = TestEnv.Ctx().Rac.OrderBy(r => r.IdrAc).ToList();
+            var racuni = TestEnv.Ctx().Rac.OrderBy(r => r.IDRac).ToList();
             Assert.Equal(2, racuni[0].Status);
             Assert.Equal("Storniran računom br:10", racuni[0].Opis);
             Assert.Equal(1, racuni[1].Status);
             Assert.Equal(-125m, racuni[1].Iznos);
-            Assert.Equal(36, racuni[1].JIr.Length);
-            Assert.Equal(-25m, TestEnv.Ctx().RacPor.Where(p => p.IdrAc == racuni[1].IdrAc).First().Porez);
+            Assert.Equal(36, racuni[1].JIR.Length);
+            Assert.Equal(-25m, TestEnv.Ctx().RacPor.Where(p => p.IDRac == racuni[1].IDRac).First().Porez);
             Assert.Equal(10, TestEnv.Ctx().Brojac.Where(b => b.Godina == DateTime.Now.Year).First().Broj);
         }
 
@@ -185,7 +185,7 @@ namespace MelroVio.Tests
             };
             TestEnv.Call(ListWithFirstRowFocused(), "ChangeOIB");
 
-            Assert.Equal("98765432109", TestEnv.Ctx().Rac.First().OibsUbjekta);
+            Assert.Equal("98765432109", TestEnv.Ctx().Rac.First().OIBSubjekta);
         }
     }
 }

@@ -127,7 +127,7 @@ namespace MelroVio.Tests
             var gp = db.GlavnePostavke.Where(p => p.ID == 1).First();
             Assert.Equal("Iz verzije 1", gp.OperaterNaziv);
             Assert.Equal(42, new RegData().GetReg().StartCountDown);
-            Assert.Equal(new object[] { "G", "O", 0, 0 }, new object[] { gp.NpdEfault, gp.IzracunDefault, gp.OpisDefault, gp.RacBrDefault });
+            Assert.Equal(new object[] { "G", "O", 0, 0 }, new object[] { gp.NPDefault, gp.IzracunDefault, gp.OpisDefault, gp.RacBrDefault });
             Assert.Equal(new[] { "PDV", "PNP", "OST", "PPA", "MAR", "PPR", "PPU", "PPK" },
                 db.PorezNaziv.OrderBy(n => n.SortOrder).Select(n => n.TipPoreza).ToArray());
         }

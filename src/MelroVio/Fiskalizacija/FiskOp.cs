@@ -48,30 +48,30 @@ namespace MelroVio.Fiskalizacija
         }
 
         /// <summary>
-        /// Sends the invoice with its tax rows; fills ZKoD (when empty), JIr and the file names.
+        /// Sends the invoice with its tax rows; fills ZKOD (when empty), JIR and the file names.
         /// Returns false when CIS refuses or can't be reached; the caller submits racun.
         /// </summary>
         public bool FiskalizirajRacun(Rac racun, Dostava dostava)
         {
-            if (string.IsNullOrEmpty(racun.ZKoD))
-                racun.ZKoD = Zki.Izracunaj(Certifikat(), racun.OibsUbjekta, racun.DatumVrijemeIzdavanja, racun.Broj, racun.Prostor, racun.Blagajna, racun.Iznos);
+            if (string.IsNullOrEmpty(racun.ZKOD))
+                racun.ZKOD = Zki.Izracunaj(Certifikat(), racun.OIBSubjekta, racun.DatumVrijemeIzdavanja, racun.Broj, racun.Prostor, racun.Blagajna, racun.Iznos);
 
             var vrste = db.PorezNaziv.ToList().ToDictionary(n => n.TipPoreza, n => n.VrstaPoreza ?? 0);
             var zahtjev = new RacunZahtjev()
             {
-                Oib = racun.OibsUbjekta,
-                USustPdv = racun.UsUstavuPdv == 1,
+                Oib = racun.OIBSubjekta,
+                USustPdv = racun.USustavuPDV == 1,
                 DatVrijeme = racun.DatumVrijemeIzdavanja,
                 BrOznRac = racun.Broj,
                 OznPosPr = racun.Prostor,
                 OznNapUr = racun.Blagajna,
                 IznosUkupno = racun.Iznos,
                 NacinPlac = racun.NacinPlacanja,
-                OibOper = racun.OiboPeratera,
-                ZastKod = racun.ZKoD,
+                OibOper = racun.OIBOperatera,
+                ZastKod = racun.ZKOD,
                 NakDost = dostava == Dostava.Naknadna
             };
-            foreach (var p in db.RacPor.Where(p => p.IdrAc == racun.IdrAc).ToList().OrderBy(p => p.Rb))
+            foreach (var p in db.RacPor.Where(p => p.IDRac == racun.IDRac).ToList().OrderBy(p => p.Rb))
             {
                 int vrsta;
                 vrste.TryGetValue(p.TipPoreza, out vrsta);
@@ -84,12 +84,12 @@ namespace MelroVio.Fiskalizacija
 
             var odg = Klijent().PosaljiRacun(zahtjev);
             string poslano, primljeno, greska;
-            Spremi(odg, "Rac_" + racun.IdrAc, out poslano, out primljeno, out greska);
+            Spremi(odg, "Rac_" + racun.IDRac, out poslano, out primljeno, out greska);
             racun.FilePoslano = poslano;
             racun.FilePrimljeno = primljeno;
             racun.FileError = greska;
             if (odg.Uspjeh)
-                racun.JIr = odg.Jir;
+                racun.JIR = odg.Jir;
             return odg.Uspjeh;
         }
 
@@ -105,7 +105,7 @@ namespace MelroVio.Fiskalizacija
                 Ulica = pp.Ulica,
                 KucniBroj = pp.Kbr,
                 KucniBrojDodatak = pp.DodatakKbr,
-                BrojPoste = pp.PttbRoj,
+                BrojPoste = pp.PTTBroj,
                 Naselje = pp.Naselje,
                 Opcina = pp.Opcina,
                 OstaliTipoviPP = pp.Ostalo,

@@ -118,7 +118,7 @@ namespace MelroVio.Forms
             txtUlica.Text = pp.Ulica;
             txtKbr.Text = pp.Kbr;
             txtDodatak.Text = pp.DodatakKbr;
-            txtPTT.Text = pp.PttbRoj;
+            txtPTT.Text = pp.PTTBroj;
             txtNaselje.Text = pp.Naselje;
             txtOpcina.Text = pp.Opcina;
             txtOstalo.Text = pp.Ostalo;
@@ -143,7 +143,7 @@ namespace MelroVio.Forms
             pp.Ulica = Other.TrimToLen(txtUlica.Text, 100);
             pp.Kbr = Other.TrimToLen(txtKbr.Text, 4);
             pp.DodatakKbr = Other.TrimToLen(txtDodatak.Text, 4);
-            pp.PttbRoj = Other.TrimToLen(txtPTT.Text, 12);
+            pp.PTTBroj = Other.TrimToLen(txtPTT.Text, 12);
             pp.Naselje = Other.TrimToLen(txtNaselje.Text, 35);
             pp.Opcina = Other.TrimToLen(txtOpcina.Text, 35);
             pp.Ostalo = Other.TrimToLen(txtOstalo.Text, 100);

@@ -74,37 +74,37 @@ namespace MelroVio.Forms
             txtOperater.Text = gp.OperaterNaziv;
             txtOperaterOib.Text = gp.OperaterOib;
             txtOib.Text = ps.OIB;
-            chkPdv.Checked = gp.UsUstavuPdv == (int)PdvPbveznik.Da;
+            chkPdv.Checked = gp.USustavuPDV == (int)PdvPbveznik.Da;
             opisObavezan = gp.OpisDefault == 1;
-            cmbNacinPlacanja.SelectedItem = gp.NpdEfault ?? "G";
+            cmbNacinPlacanja.SelectedItem = gp.NPDefault ?? "G";
             cmbIzracun.SelectedItem = gp.IzracunDefault == "O" ? NacinIzracuna.Osnovica : NacinIzracuna.PDV;
 
             // The rates offered are those that apply on the invoice's date.
             var danas = DateTime.Now;
             foreach (var pp in ctx.PorezPrimjena.Where(p => p.DatumPrimjene <= danas).OrderBy(p => p.TipPoreza).ThenByDescending(p => p.Stopa))
                 cmbPorez.Items.Add(pp);
-            cmbPorez.SelectedItem = cmbPorez.Items.Cast<PorezPrimjena>().FirstOrDefault(p => p.TipPoreza == "PDV" && p.Stopa == gp.PdvdEfault);
+            cmbPorez.SelectedItem = cmbPorez.Items.Cast<PorezPrimjena>().FirstOrDefault(p => p.TipPoreza == "PDV" && p.Stopa == gp.PDVDefault);
             ShowPorezi();
         }
 
         private void LoadRacun()
         {
             Text = "Prikaz računa";
-            var rac = ctx.Rac.Where(r => r.IdrAc == IDRac).First();
+            var rac = ctx.Rac.Where(r => r.IDRac == IDRac).First();
             txtDatum.Text = rac.DatumVrijemeIzdavanja.ToString("dd.MM.yyyy HH:mm:ss");
             txtGodina.Text = rac.Godina.ToString();
             txtBroj.Text = rac.Broj.ToString();
             txtProstor.Text = rac.Prostor;
             txtBlagajna.Text = rac.Blagajna;
             txtOperater.Text = rac.OperaterNaziv;
-            txtOperaterOib.Text = rac.OiboPeratera;
-            txtOib.Text = rac.OibsUbjekta;
-            chkPdv.Checked = rac.UsUstavuPdv == (int)PdvPbveznik.Da;
+            txtOperaterOib.Text = rac.OIBOperatera;
+            txtOib.Text = rac.OIBSubjekta;
+            chkPdv.Checked = rac.USustavuPDV == (int)PdvPbveznik.Da;
             txtReferenca.Text = rac.Referenca;
             cmbNacinPlacanja.SelectedItem = rac.NacinPlacanja;
-            txtZki.Text = rac.ZKoD;
-            txtJir.Text = rac.JIr;
-            porezi = ctx.RacPor.Where(p => p.IdrAc == IDRac).OrderBy(p => p.Rb).ToList();
+            txtZki.Text = rac.ZKOD;
+            txtJir.Text = rac.JIR;
+            porezi = ctx.RacPor.Where(p => p.IDRac == IDRac).OrderBy(p => p.Rb).ToList();
             ShowPorezi();
 
             foreach (Control c in Controls)
@@ -198,16 +198,16 @@ namespace MelroVio.Forms
                 Godina = godina, Broj = broj, DatumVrijemeIzdavanja = DateTime.ParseExact(txtDatum.Text, "dd.MM.yyyy HH:mm:ss", null),
                 DatumRacuna = DateTime.Now, Prostor = txtProstor.Text, Blagajna = txtBlagajna.Text,
                 Iznos = porezi.Sum(p => p.Osnovica + p.Porez), NacinPlacanja = cmbNacinPlacanja.SelectedItem.ToString(),
-                OibsUbjekta = txtOib.Text, OiboPeratera = txtOperaterOib.Text, OperaterNaziv = txtOperater.Text,
-                UsUstavuPdv = chkPdv.Checked ? (int)PdvPbveznik.Da : (int)PdvPbveznik.Ne, Opis = "",
-                Referenca = txtReferenca.Text, Status = 3, ZKoD = "", JIr = "", FilePoslano = "", FilePrimljeno = "",
+                OIBSubjekta = txtOib.Text, OIBOperatera = txtOperaterOib.Text, OperaterNaziv = txtOperater.Text,
+                USustavuPDV = chkPdv.Checked ? (int)PdvPbveznik.Da : (int)PdvPbveznik.Ne, Opis = "",
+                Referenca = txtReferenca.Text, Status = 3, ZKOD = "", JIR = "", FilePoslano = "", FilePrimljeno = "",
                 FileError = "", SysTime = DateTime.Now, SysUser = Environment.UserName, SveVrstePoreza = sveVrstePoreza
             };
             db.Rac.InsertOnSubmit(racun);
             db.SubmitChanges();
             foreach (var p in porezi)
             {
-                p.IdrAc = racun.IdrAc;
+                p.IDRac = racun.IDRac;
                 db.RacPor.InsertOnSubmit(p);
             }
             MelroVioUtil.UpdateBrojRacuna(db, racun);
@@ -219,12 +219,12 @@ namespace MelroVio.Forms
             db.SubmitChanges();
             c.Close();
             if (res)
-                FiskOp.Export(racun.IdrAc);
+                FiskOp.Export(racun.IDRac);
             else
                 MessageBox.Show("Račun je spremljen, ali nije fiskaliziran!\r\nPošaljite ga kasnije s 'Pošalji račun naknadno'.", "Pozor", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 
-            IDRac = racun.IdrAc;
-            MelroVioUtil.ShowCopyDialog(racun.IdrAc);
+            IDRac = racun.IDRac;
+            MelroVioUtil.ShowCopyDialog(racun.IDRac);
             Close();
         }
 

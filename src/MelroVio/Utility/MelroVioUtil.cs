@@ -50,17 +50,17 @@ namespace MelroVio.Utility
         public static Dictionary<CpyElem, string> GetCopyLines(int idRac)
         {
             var db = new FiskCtx.Main(new SQLiteConnection(Db.strCnLite), new SqliteVendor());
-            var rac = db.Rac.Where(r => r.IdrAc == idRac).First();
+            var rac = db.Rac.Where(r => r.IDRac == idRac).First();
             var lines = new Dictionary<CpyElem, string>();
             lines[CpyElem.Br] = "Broj računa: " + rac.Broj + "/" + rac.Prostor + "/" + rac.Blagajna;
             lines[CpyElem.Vrijeme] = "Datum i vrijeme izdavanja: " + rac.DatumVrijemeIzdavanja.ToString("dd.MM.yyyy HH:mm:ss");
-            lines[CpyElem.Jir] = "JIR: " + rac.JIr;
-            lines[CpyElem.Zkod] = "ZKI: " + rac.ZKoD;
+            lines[CpyElem.Jir] = "JIR: " + rac.JIR;
+            lines[CpyElem.Zkod] = "ZKI: " + rac.ZKOD;
             lines[CpyElem.Operater] = "Operater: " + rac.OperaterNaziv;
             int posebni = (int)PoreznaStopaVrsta.PosebniPostupak | (int)PoreznaStopaVrsta.TuristickaAgencija;
             if (((rac.SveVrstePoreza ?? 0) & posebni) != 0)
             {
-                var tipovi = db.RacPor.Where(p => p.IdrAc == idRac).Select(p => p.TipPoreza).ToList();
+                var tipovi = db.RacPor.Where(p => p.IDRac == idRac).Select(p => p.TipPoreza).ToList();
                 var naziv = db.PorezNaziv.Where(n => tipovi.Contains(n.TipPoreza) && ((n.VrstaPoreza ?? 0) & posebni) != 0).First();
                 lines[CpyElem.PPO] = naziv.Naziv;
             }
