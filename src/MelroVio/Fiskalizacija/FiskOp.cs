@@ -60,7 +60,7 @@ namespace MelroVio.Fiskalizacija
             var zahtjev = new RacunZahtjev()
             {
                 Oib = racun.OIBSubjekta,
-                USustPdv = racun.USustavuPDV == 1,
+                USustPdv = racun.USustavuPDV == (int)PdvObveznik.Da,
                 DatVrijeme = racun.DatumVrijemeIzdavanja,
                 BrOznRac = racun.Broj,
                 OznPosPr = racun.Prostor,

@@ -74,7 +74,7 @@ namespace MelroVio.Forms
             txtOperater.Text = gp.OperaterNaziv;
             txtOperaterOib.Text = gp.OperaterOib;
             txtOib.Text = ps.OIB;
-            chkPdv.Checked = gp.USustavuPDV == (int)PdvPbveznik.Da;
+            chkPdv.Checked = gp.USustavuPDV == (int)PdvObveznik.Da;
             opisObavezan = gp.OpisDefault == 1;
             cmbNacinPlacanja.SelectedItem = gp.NPDefault ?? "G";
             cmbIzracun.SelectedItem = gp.IzracunDefault == "O" ? NacinIzracuna.Osnovica : NacinIzracuna.PDV;
@@ -99,7 +99,7 @@ namespace MelroVio.Forms
             txtOperater.Text = rac.OperaterNaziv;
             txtOperaterOib.Text = rac.OIBOperatera;
             txtOib.Text = rac.OIBSubjekta;
-            chkPdv.Checked = rac.USustavuPDV == (int)PdvPbveznik.Da;
+            chkPdv.Checked = rac.USustavuPDV == (int)PdvObveznik.Da;
             txtReferenca.Text = rac.Referenca;
             cmbNacinPlacanja.SelectedItem = rac.NacinPlacanja;
             txtZki.Text = rac.ZKOD;
@@ -199,7 +199,7 @@ namespace MelroVio.Forms
                 DatumRacuna = DateTime.Now, Prostor = txtProstor.Text, Blagajna = txtBlagajna.Text,
                 Iznos = porezi.Sum(p => p.Osnovica + p.Porez), NacinPlacanja = cmbNacinPlacanja.SelectedItem.ToString(),
                 OIBSubjekta = txtOib.Text, OIBOperatera = txtOperaterOib.Text, OperaterNaziv = txtOperater.Text,
-                USustavuPDV = chkPdv.Checked ? (int)PdvPbveznik.Da : (int)PdvPbveznik.Ne, Opis = "",
+                USustavuPDV = chkPdv.Checked ? (int)PdvObveznik.Da : (int)PdvObveznik.Ne, Opis = "",
                 Referenca = txtReferenca.Text, Status = 3, ZKOD = "", JIR = "", FilePoslano = "", FilePrimljeno = "",
                 FileError = "", SysTime = DateTime.Now, SysUser = Environment.UserName, SveVrstePoreza = sveVrstePoreza
             };

@@ -3,7 +3,7 @@ namespace MelroVio.Forms
     /// <summary>
     /// Ne is 0 and Da is 1, so the value can be read as a yes/no flag.
     /// </summary>
-    public enum PdvPbveznik
+    public enum PdvObveznik
     {
         Ne,
         Da
