@@ -10,6 +10,7 @@ using System.Data.SQLite;
 using DbLinq.Sqlite;
 using FiskCtx;
 using DbLinq.Vendor;
+using MelroVio.Data;
 using MelroVio.Utility;
 using MelroVio.Fiskalizacija;
 using MelroVio.Forms;
@@ -176,9 +177,9 @@ namespace MelroVio
         private void ChangeOIB()
         {
             var stat = Convert.ToInt32(gv.GetFocusedRowCellValue("Status"));
-            // The tax number can only be changed while the invoice is still in status 3; once
+            // The tax number can only be changed while the invoice is still NijePoslan; once
             // sent, its data must not change.
-            if (stat != 3)
+            if (stat != (int)StatusRacuna.NijePoslan)
             {
                 MessageBox.Show("Za promjenu OIB-a račun ne smije biti poslan u PU!", "Pozor", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
@@ -528,8 +529,8 @@ namespace MelroVio
             }
 
             var stat = Convert.ToInt32(gv.GetFocusedRowCellValue("Status"));
-            // Only an invoice in status 0, sent and not yet reversed, can be reversed.
-            if (stat != 0)
+            // Only a Normalan invoice, sent and not yet reversed, can be reversed.
+            if (stat != (int)StatusRacuna.Normalan)
             {
                 MessageBox.Show("Za storniranje račun mora biti u statusu poslan!", "Pozor",
                     MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -590,10 +591,10 @@ namespace MelroVio
             racun.Opis = "Storno računa " + racStara.Broj.ToString();
             racun.Referenca = racStara.Referenca;
             racun.Prostor = racStara.Prostor;
-            // The reversing invoice is stored as unsent first; it only moves to status 1 and marks
+            // The reversing invoice is stored as unsent first; it only moves to Storno and marks
             // the original as reversed after the tax authority accepts it, so a failed send leaves
             // it available for later sending.
-            racun.Status = 3; // 3 - cache pri slanju normalnim načinom ne šalje se. 
+            racun.Status = (int)StatusRacuna.NijePoslan; // 3 - cache pri slanju normalnim načinom ne šalje se. 
             racun.SysTime = DateTime.Now;
             racun.SysUser = Environment.UserName;
             racun.ZKOD = "";
@@ -630,8 +631,8 @@ namespace MelroVio
             bool res = op.FiskalizirajRacun(racun, Dostava.Normalna);
             if (res)
             {
-                racun.Status = 1;
-                racStara.Status = 2;
+                racun.Status = (int)StatusRacuna.Storno;
+                racStara.Status = (int)StatusRacuna.Storniran;
                 racStara.Opis = "Storniran računom br:" + racun.Broj.ToString();
             }
 
@@ -658,8 +659,8 @@ namespace MelroVio
             }
 
             var stat = Convert.ToInt32(gv.GetFocusedRowCellValue("Status"));
-            // Only invoices in status 3, saved but not yet sent, can be sent later.
-            if (stat != 3)
+            // Only NijePoslan invoices, saved but not yet sent, can be sent later.
+            if (stat != (int)StatusRacuna.NijePoslan)
             {
                 MessageBox.Show("Za naknadno slanje račun ne smije biti poslan u PU!", "Pozor", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return false;
@@ -675,7 +676,7 @@ namespace MelroVio
             bool res = op.FiskalizirajRacun(racun, Dostava.Naknadna);
             if (res)
             {
-                racun.Status = 0;
+                racun.Status = (int)StatusRacuna.Normalan;
                 // For a reversing invoice the old description is kept in brackets so it can still
                 // be recognised as a reversal.
                 if (racun.Opis.ToLower().Contains("storno"))

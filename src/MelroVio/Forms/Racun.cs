@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using DbLinq.Sqlite;
 using DevExpress.XtraEditors;
 using FiskCtx;
+using MelroVio.Data;
 using MelroVio.Fiskalizacija;
 using MelroVio.Utility;
 
@@ -191,7 +192,7 @@ namespace MelroVio.Forms
             var c = new SQLiteConnection(Db.strCnLite);
             c.Open();
             var db = new FiskCtx.Main(c, new SqliteVendor());
-            // The invoice, its tax rows and the counter are stored together, unsent (status 3).
+            // The invoice, its tax rows and the counter are stored together, unsent (NijePoslan).
             var trans = c.BeginTransaction();
             var racun = new Rac()
             {
@@ -200,7 +201,7 @@ namespace MelroVio.Forms
                 Iznos = porezi.Sum(p => p.Osnovica + p.Porez), NacinPlacanja = cmbNacinPlacanja.SelectedItem.ToString(),
                 OIBSubjekta = txtOib.Text, OIBOperatera = txtOperaterOib.Text, OperaterNaziv = txtOperater.Text,
                 USustavuPDV = chkPdv.Checked ? (int)PdvObveznik.Da : (int)PdvObveznik.Ne, Opis = "",
-                Referenca = txtReferenca.Text, Status = 3, ZKOD = "", JIR = "", FilePoslano = "", FilePrimljeno = "",
+                Referenca = txtReferenca.Text, Status = (int)StatusRacuna.NijePoslan, ZKOD = "", JIR = "", FilePoslano = "", FilePrimljeno = "",
                 FileError = "", SysTime = DateTime.Now, SysUser = Environment.UserName, SveVrstePoreza = sveVrstePoreza
             };
             db.Rac.InsertOnSubmit(racun);
@@ -215,7 +216,7 @@ namespace MelroVio.Forms
             trans.Commit();
 
             bool res = new FiskOp().FiskalizirajRacun(racun, Dostava.Normalna);
-            if (res) racun.Status = 0;
+            if (res) racun.Status = (int)StatusRacuna.Normalan;
             db.SubmitChanges();
             c.Close();
             if (res)
