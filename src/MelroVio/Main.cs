@@ -185,7 +185,7 @@ namespace MelroVio
                 return;
             }
 
-            FiskCtx.Main dbRead = new FiskCtx.Main((IDbConnection)new SQLiteConnection(Db.strCnLite), (IVendor)new SqliteVendor());
+            FiskCtx.Main dbRead = new FiskCtx.Main(new SQLiteConnection(Db.strCnLite), new SqliteVendor());
 
             int racId = Convert.ToInt32(gv.GetFocusedRowCellValue("ID"));
             var racun = dbRead.Rac.Where(rac => rac.IDRac == racId).First();
@@ -322,7 +322,7 @@ namespace MelroVio
             catch (Exception ex)
             {
                 this.Cursor = Cursors.Default;
-                MessageBox.Show("Veza je u prekidu!\r\n" + ex.Message.ToString(),
+                MessageBox.Show("Veza je u prekidu!\r\n" + ex.Message,
                     "Greška", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
@@ -433,7 +433,7 @@ namespace MelroVio
 
         public void DisplayDataBg()
         {
-            FiskCtx.Main dbRead = new FiskCtx.Main((IDbConnection)new SQLiteConnection(Db.strCnLite), (IVendor)new SqliteVendor());
+            FiskCtx.Main dbRead = new FiskCtx.Main(new SQLiteConnection(Db.strCnLite), new SqliteVendor());
 
             var list =
                 from rx in dbRead.Rac
@@ -539,7 +539,7 @@ namespace MelroVio
 
             using var c = new System.Data.SQLite.SQLiteConnection(Db.strCnLite);
             c.Open();
-            FiskCtx.Main dbRead = new FiskCtx.Main((IDbConnection)c, (IVendor)new SqliteVendor());
+            FiskCtx.Main dbRead = new FiskCtx.Main(c, new SqliteVendor());
             // The reversing invoice, its copied tax rows and the counter update are committed
             // together in this transaction, so a failure before the commit leaves neither the new
             // invoice nor an advanced counter.
@@ -666,7 +666,7 @@ namespace MelroVio
                 return false;
             }
 
-            FiskCtx.Main dbRead = new FiskCtx.Main((IDbConnection)new SQLiteConnection(Db.strCnLite), (IVendor)new SqliteVendor());
+            FiskCtx.Main dbRead = new FiskCtx.Main(new SQLiteConnection(Db.strCnLite), new SqliteVendor());
 
             int racId = Convert.ToInt32(gv.GetFocusedRowCellValue("ID"));
             var racun = dbRead.Rac.Where(rac => rac.IDRac == racId).First();
