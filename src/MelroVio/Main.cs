@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
@@ -9,7 +8,6 @@ using System.Data.Linq;
 using System.Data.SQLite;
 using DbLinq.Sqlite;
 using FiskCtx;
-using DbLinq.Vendor;
 using MelroVio.Data;
 using MelroVio.Utility;
 using MelroVio.Fiskalizacija;

@@ -10,6 +10,7 @@ using System.Windows.Forms;
 using DbLinq.Sqlite;
 using DevExpress.XtraEditors;
 using FiskCtx;
+using MelroVio.Forms;
 using MelroVio.Utility;
 
 namespace MelroVio
@@ -91,7 +92,7 @@ namespace MelroVio
             txtPdv.Text = gp.PDVDefault.ToString();
             cmbNP.SelectedIndex = Math.Max(0, NacinPlacanja.IndexOf(gp.NPDefault ?? "G"));
             cmbIzracun.SelectedIndex = Math.Max(0, Izracun.IndexOf(gp.IzracunDefault ?? "O"));
-            chkUSustavuPdv.Checked = gp.USustavuPDV == 1;
+            chkUSustavuPdv.Checked = gp.USustavuPDV == (int)PdvObveznik.Da;
             chkOpis.Checked = gp.OpisDefault == 1;
             rbRucna.Checked = gp.RacBrDefault == 1;
             rbAutomatska.Checked = !rbRucna.Checked;
@@ -118,7 +119,7 @@ namespace MelroVio
             gp.PDVDefault = pdv;
             gp.NPDefault = NacinPlacanja.Substring(cmbNP.SelectedIndex, 1);
             gp.IzracunDefault = Izracun.Substring(cmbIzracun.SelectedIndex, 1);
-            gp.USustavuPDV = chkUSustavuPdv.Checked ? 1 : 0;
+            gp.USustavuPDV = chkUSustavuPdv.Checked ? (int)PdvObveznik.Da : (int)PdvObveznik.Ne;
             gp.OpisDefault = chkOpis.Checked ? 1 : 0;
             gp.RacBrDefault = rbRucna.Checked ? 1 : 0;
             ctx.SubmitChanges();

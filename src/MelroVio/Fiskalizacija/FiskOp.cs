@@ -153,16 +153,15 @@ namespace MelroVio.Fiskalizacija
         {
             int okolina = (int)Config.Instance.Okolina;
             var ps = db.Postavke.Where(p => p.Okolina == okolina).First();
-            string file = ps.Cert;
-            if (!File.Exists(file))
+            if (!File.Exists(ps.Cert))
                 throw new Exception("Certifikat nije pronađen (" + ps.Cert + "). Odaberite certifikat u postavkama.");
             try
             {
-                return new X509Certificate2(file, ps.Pass);
+                return new X509Certificate2(ps.Cert, ps.Pass);
             }
             catch (CryptographicException ex)
             {
-                throw new Exception("Certifikat " + file + " se ne može otvoriti (lozinka?): " + ex.Message);
+                throw new Exception("Certifikat " + ps.Cert + " se ne može otvoriti (lozinka?): " + ex.Message);
             }
         }
     }
